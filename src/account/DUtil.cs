@@ -3,13 +3,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data;
 
-using Melralia.Common.Forms;
-using Melralia.Common.Util;
-using Melralia.Common.Controls;
+using Duzon.Common.Forms;
+using Duzon.Common.Util;
 
-using C1.Win.C1FlexGrid;
-using Melralia.ERPU;
-using Melralia.Common.BpControls;
+using Duzon.ERPU;
 namespace account
 {
     class D
@@ -32,7 +29,7 @@ namespace account
 
             try
             {
-                bool chk = int.TryParse(var.Substring(var.Length - 1, 1), out result);
+                if (!int.TryParse(var.Substring(var.Length - 1, 1), out result)) result = -1;
             }
             catch { }
 

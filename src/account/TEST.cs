@@ -1,12 +1,8 @@
 using System;
 using NUnit.Framework;
-using C1.Win.C1FlexGrid;
-using Melralia.ERPU;
-using Melralia.Common.Forms;
+using Duzon.ERPU;
+using Duzon.Common.Forms;
 using System.Windows.Forms;
-using Melralia.Common.Controls;
-using Melralia.ERPU.MF;
-using C1.Win.C1Command;
 
 namespace account
 {

@@ -2,7 +2,7 @@ using System;
 using Duzon.Windows.Print;
 using Duzon.Common.Forms;
 using Duzon.Common.Util;
-using Duzon.ERPU.MA;
+using static Duzon.ERPU.MA;
 
 namespace account
 {
