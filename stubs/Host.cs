@@ -39,6 +39,10 @@ namespace Duzon.Common.Forms
         public void ShowMessage(string caption, string message) { Console.Error.WriteLine("메시지: " + caption + ": " + message); }
         public void MsgEnd(Exception e) { Console.Error.WriteLine("오류: " + e.Message); }
 
+        public Duzon.ERPU.ResultData FillDataTable(Duzon.ERPU.SpInfo si) { return Duzon.ERPU.DBHelper.FillDataTable(si); }
+        public object FillDataSet(Duzon.ERPU.SpInfoCollection sic) { return Duzon.ERPU.DBHelper.FillDataSet(sic); }
+        public object FillDataSet(string sp, object[] param) { return Duzon.ERPU.DBHelper.FillDataSet(sp, param); }
+
         public string GetFormatDescription(DataDictionaryTypes type, FormatTpType tp, FormatFgType fg)
         {
             return tp == FormatTpType.AMOUNT || fg == FormatFgType.WON ? "#,##0" : "#,##0.####";
@@ -126,6 +130,20 @@ namespace Duzon.ERPU
         public static class ClientInfo
         {
             public static string ClientIP { get { return "127.0.0.1"; } }
+        }
+    }
+}
+
+namespace Duzon.ERPU.FI.FI
+{
+    public static class Basic
+    {
+        /// <summary>the company's fiscal period (기수) of a date yyyyMMdd: years since its first fiscal year
+        /// (setting P_FI_PRINT_FIRST_FISCAL_YEAR), counting from 1</summary>
+        public static string 회계기수(string date)
+        {
+            int first = int.Parse(Common.Forms.Global.Setting("P_FI_PRINT_FIRST_FISCAL_YEAR", "2000"));
+            return (int.Parse(date.Substring(0, 4)) - first + 1).ToString();
         }
     }
 }

@@ -1,9 +1,6 @@
-using Melralia.Common.BpControls;
-using Melralia.Common.Forms;
-using Melralia.Common.Forms.Help;
-using Melralia.Common.Util;
-using Melralia.ERPU;
-using Melralia.ERPU.MF.CommonForm;
+using Duzon.Common.Forms;
+using Duzon.Common.Util;
+using Duzon.ERPU;
 
 using System;
 using System.Collections.Generic;
@@ -143,7 +140,7 @@ namespace account
         /// <summary>
         /// 건양사이버대학
         /// </summary>
-        private void 건양사이버대학()
+        private void lorvedor()
         {
             if (!DtSourceDocu.Columns.Contains("NM_BUDGET_DR")) DtSourceDocu.Columns.Add("NM_BUDGET_DR", typeof(string));
             if (!DtSourceDocu.Columns.Contains("NM_BUDGET_CR")) DtSourceDocu.Columns.Add("NM_BUDGET_CR", typeof(string));

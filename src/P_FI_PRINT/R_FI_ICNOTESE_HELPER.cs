@@ -1,10 +1,10 @@
 using System;
-using Melralia.Common.Forms;
-using Melralia.Common.Util;
+using Duzon.Common.Forms;
+using Duzon.Common.Util;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using Melralia.ERPU;
+using Duzon.ERPU;
 using System.Windows.Forms;
 
 namespace account

@@ -1,7 +1,4 @@
-using Duzon.Common.BpControls;
 using Duzon.ERPU;
-using Duzon.ERPU.Forms;
-using Duzon.ERPU.FI;
 using System;
 using System.Collections.Generic;
 using System.Data;

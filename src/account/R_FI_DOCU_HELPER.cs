@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using Duzon.Common.Forms;
-using Duzon.Common.Controls;
 using Duzon.ERPU;
 
 namespace account

@@ -1,8 +1,6 @@
-using Duzon.Common.BpControls;
 using Duzon.Common.Forms;
 using Duzon.Common.Util;
 using Duzon.ERPU;
-using Duzon.ERPU.OLD;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,7 +1,3 @@
-using Duzon.Common.BpControls;
-using Duzon.Common.BpControls.Match_Var;
-using Duzon.Common.Controls;
-using Duzon.Common.Forms.Help;
 using Duzon.Common.Util;
 using Duzon.Windows.Print;
 using System;

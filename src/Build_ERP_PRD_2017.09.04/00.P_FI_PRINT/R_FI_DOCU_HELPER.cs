@@ -3,9 +3,6 @@ namespace account
     using System;
     using System.Collections.Generic;
     using System.Data;
-    using Duzon.Common.BpControls;
-    using Duzon.Common.Control;
-    using Duzon.Common.Forms.Help;
     using Duzon.Common.Forms;
     using Duzon.ERPU;
     using Duzon.Windows.Print;

@@ -7,18 +7,8 @@ using Duzon.ERPU;
 
 namespace account
 {
-    public class R_FI_DOCU_HELPER
+    public partial class R_FI_DOCU_HELPER
     {
-        private DataTable dtSourceDocu;
-        public DataTable DtSourceDocu
-        {
-            get { return dtSourceDocu; }
-        }
-        private DataTable dtGWLINE;
-
-        private DataTable dt이지바이오지출결의서;
-        private DataTable dt이지바이오지출결의서_현업용;
-        private DataTable dt이지바이오입금결의서_현업용;
 
         private void selvaria()
         {
@@ -481,7 +471,7 @@ namespace account
             return strReturn;
         }
 
-        private void 팔도테크팩()
+        private void elletia()
         {
             if (!dtSourceDocu.Columns.Contains("AM_DR_BG"))
             {

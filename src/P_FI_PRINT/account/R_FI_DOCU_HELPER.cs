@@ -3,16 +3,9 @@ using System.Text;
 using System.Data;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using DzCommon;
-using Duzon.Common.Forms.Help;
 using Duzon.Common.Forms;
-using Duzon.Common.Forms.Print;
-using Duzon.Common.Controls;
 using Duzon.Common.Util;
 using Duzon.ERPU;
-using Duzon.ERPU.MF.CodeDialog;
-using Duzon.Common.Data;
-using Duzon.Common.Print;
 
 namespace account
 {

@@ -4,7 +4,6 @@ namespace account
     using System.Collections.Generic;
     using System.Data;
     using Duzon.ERPU;
-    using Duzon.ERPU.FI;
     using Duzon.Common.Util;
     using Duzon.Windows.Print;
     using Duzon.Common.Forms;

@@ -2,8 +2,7 @@ using System;
 using System.Data;
 using Duzon.Common.Forms;
 using Duzon.ERPU;
-using Duzon.ERPU.FI;
-using Duzon.ERPU.MA;
+using static Duzon.ERPU.MA;
 
 
 namespace account

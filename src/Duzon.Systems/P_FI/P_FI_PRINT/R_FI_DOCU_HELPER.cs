@@ -3,11 +3,9 @@ using System.Linq;
 using System.Text;
 using System.Data;
 
-using Duzon.Common.BpControls;
 using Duzon.Common.Forms;
 using Duzon.ERPU;
 using System.Windows.Forms;
-using Dass.FlexGridLib;
 using Duzon.Windows.Print;
 
 namespace account

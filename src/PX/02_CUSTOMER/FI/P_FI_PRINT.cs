@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 
-using Duzon.Common.BpControls;
 using Duzon.Common.Forms;
 using Duzon.Common.Util;
 using Duzon.Windows.Print;
 using Duzon.ERPU;
-using Duzon.ERPU.MA;
-using Duzon.BizOn.Erpu.BusinessConfig;
-using Duzon.BizOn.Erpu.BusinessConfig.Models;
-using Duzon.BizOn.Erpu.BusinessConfig.View.BCInterface.KeyModels;
-using Duzon.BizOn.Erpu.BusinessConfig.Providers;
+using static Duzon.ERPU.MA;
 
 namespace account {
 	/// <summary>

@@ -5,15 +5,6 @@ using Duzon.Common.Forms;
 using Duzon.Common.Util;
 using Duzon.ERPU;
 using Duzon.Windows.Print;
-using Duzon.ERPU.MultiLanguage;
-using Duzon.Common.BpControls;
-using Duzon.ERPU.FI.Common;
-using Duzon.ERPU.FI.Common.Dialog;
-using Duzon.BizOn.Erpu.BusinessConfig.Dialog;
-using Duzon.ERPU.FI.Common.DB;
-using Duzon.ERPU.FI.Common.Enum;
-using Duzon.ERPU.FI.Common.Helper;
-using Duzon.BizOn.Erpu.BusinessConfig;
 
 namespace account
 {
@@ -329,19 +320,19 @@ namespace account
                 case "SSFUND2":
                     string sqlSSFUND = "UP_FI_DOCU_PRINT_NEW_SSFUND";
                     tmp_source2 = DBHelper.GetDataTable(sqlSSFUND, new object[] { Global.MainFrame.LoginInfo.CompanyCode, cd_pc, No_Docu_Pipe }, "NO_DOCU, NO_DOLINE ASC");
-                    if (this.dtSSFUND == null)
-                        this.dtSSFUND = tmp_source2; //데이터 테이블 복사
+                    if (this.dtTALVANOR == null)
+                        this.dtTALVANOR = tmp_source2; //데이터 테이블 복사
                     else
-                        this.dtSSFUND.Merge(tmp_source2);
+                        this.dtTALVANOR.Merge(tmp_source2);
                     break;              
                 case "YTN":
                 case "YTN1":
                     string sqlYTN = "UP_FI_DOCU_PRINT_NEW_YTN";
                     tmp_source2 = DBHelper.GetDataTable(sqlYTN, new object[] { Global.MainFrame.LoginInfo.CompanyCode, cd_pc, No_Docu_Pipe }, "NO_DOCU ASC");
-                    if (this.dtYTN_DOCUPUMM == null)
-                        this.dtYTN_DOCUPUMM = tmp_source2; //데이터 테이블 복사
+                    if (this.dtJALVABEX_DOCUPUMM == null)
+                        this.dtJALVABEX_DOCUPUMM = tmp_source2; //데이터 테이블 복사
                     else
-                        this.dtYTN_DOCUPUMM.Merge(tmp_source2);
+                        this.dtJALVABEX_DOCUPUMM.Merge(tmp_source2);
                     break;
                 case "JSERP":
                     string sqlJSERP = "UP_FI_DOCU_PRINT_JSERP";
@@ -354,10 +345,10 @@ namespace account
                 case "KESI":// 통합전표인쇄
                     string sqlKESI = "UP_FI_DOCU_PRINT_KESI";
                     tmp_source2 = DBHelper.GetDataTable(sqlKESI, new object[] { Global.MainFrame.LoginInfo.CompanyCode });
-                    if (this.dtKESI == null)
-                        this.dtKESI = tmp_source2; //데이터 테이블 복사
+                    if (this.dtDALNELIO == null)
+                        this.dtDALNELIO = tmp_source2; //데이터 테이블 복사
                     else
-                        this.dtKESI.Merge(tmp_source2);
+                        this.dtDALNELIO.Merge(tmp_source2);
                     break;
                 case "CBS":
                 case "CBS2":
@@ -367,19 +358,19 @@ namespace account
 
                     si.SpParamsSelect = new object[] { Global.MainFrame.LoginInfo.CompanyCode, cd_pc, No_Docu_Pipe };
                     tmp_source2 = ((ResultData)Global.MainFrame.FillDataTable(si)).DataValue as DataTable;
-                    if (this.dtCBS == null)
-                        this.dtCBS = tmp_source2; //데이터 테이블 복사
+                    if (this.dtGARNOVO == null)
+                        this.dtGARNOVO = tmp_source2; //데이터 테이블 복사
                     else
-                        this.dtCBS.Merge(tmp_source2);
+                        this.dtGARNOVO.Merge(tmp_source2);
                     break;
                 case "SWPNC":
                     string sql = "UP_FI_DOCU_PRINT_SWPNC";
                     tmp_source2 = DBHelper.GetDataTable(sql, new object[] { Global.MainFrame.LoginInfo.CompanyCode });
-                    if (this.dtSWPNC_BILL == null)
-                        this.dtSWPNC_BILL = tmp_source2; //데이터 테이블 복사
+                    if (this.dtBELDANEX_BILL == null)
+                        this.dtBELDANEX_BILL = tmp_source2; //데이터 테이블 복사
                     else
                     {
-                        this.dtSWPNC_BILL.Merge(tmp_source2);
+                        this.dtBELDANEX_BILL.Merge(tmp_source2);
                     }
                     break;
                 case "SSFU":

@@ -5,17 +5,10 @@ namespace account
 	using System;
 	using System.Data;
 	using System.Windows.Forms;
-	using Duzon.Data.Manager;
 	using Duzon.Windows.Print;
 	using Duzon.Common.Forms;
 	using Duzon.ERPU;
-	using Duzon.ERPU.MF.CodeDialog;
-	using Duzon.ERPU.ComFX;
 	using System.Collections.Generic;
-	using Dialog;
-	using Duzon.ERPU.FI;
-	using Duzon.ERPU.FI.Common;
-	using Result;
 	#endregion 
 
 	public partial class R_FI_DOCU_HELPER

@@ -5,23 +5,11 @@ using System.Drawing.Printing;
 using System.Resources;
 using System.Text;
 using System.Windows.Forms;
-using Cambio;
 using Duzon.ERPU;
-using Duzon.ERPU.MF.Report.H;
-using DzHelpFormLib;
-using DzHelpFormLib.Helper;
 using account;
-using Duzon.Common.BpControls;
 using Duzon.Common.Forms;
 using Duzon.Common.Util;
-using Duzon.ERPU.FI;
-using Dass.FlexGrid;
-using C1.Win.C1FlexGrid;
-using 공통함수;
-using Dass.FlexGrid.Cells;
-using Dass.FlexGrid.BpControls;
 using Duzon.Windows.Print;
-using Dass.FlexGrid.TemplateForm;
 #endregion
 
 namespace account

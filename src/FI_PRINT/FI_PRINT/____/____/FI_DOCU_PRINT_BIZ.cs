@@ -5,9 +5,6 @@ using System.Linq;
 using System.Text;
 using Duzon.ERPU;
 using Duzon.Common.Forms;
-using Duzon.Common.BpControls;
-using Duzon.Common.Controls;
-using Duzon.ERPU.MF;
 
 namespace account
 {

@@ -5,10 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using Duzon.ERPU;
 using Duzon.Windows.Print;
-using Duzon.Common.BpControls;
-using Duzon.Common.Control;
 using Duzon.Common.Forms;
-using Duzon.Common.Forms.Help;
 using Duzon.Common.Util;
 
 namespace account
@@ -160,12 +157,12 @@ namespace account
 
         void renrerio전표()
         {
-            dtSELVAREL1 = DtSourceDocu.Copy();
-            if (!dtSELVAREL1.Columns.Contains("NM_EMPDEPT")) dtSELVAREL1.Columns.Add("NM_EMPDEPT", typeof(string));
-            if (!dtSELVAREL1.Columns.Contains("STAT_CD")) dtSELVAREL1.Columns.Add("STAT_CD", typeof(string));
-            if (!dtSELVAREL1.Columns.Contains("AM_BDOCU")) dtSELVAREL1.Columns.Add("AM_BDOCU", typeof(string));
+            dtMELDEVIABA1 = DtSourceDocu.Copy();
+            if (!dtMELDEVIABA1.Columns.Contains("NM_EMPDEPT")) dtMELDEVIABA1.Columns.Add("NM_EMPDEPT", typeof(string));
+            if (!dtMELDEVIABA1.Columns.Contains("STAT_CD")) dtMELDEVIABA1.Columns.Add("STAT_CD", typeof(string));
+            if (!dtMELDEVIABA1.Columns.Contains("AM_BDOCU")) dtMELDEVIABA1.Columns.Add("AM_BDOCU", typeof(string));
 
-            foreach (DataRow dr in dtSELVAREL1.Rows)
+            foreach (DataRow dr in dtMELDEVIABA1.Rows)
             {
                 dr["NM_EMPDEPT"] = D.GetString(dr["NM_WRITE"]) + "(" + D.GetString(dr["NM_DEPT"]) + ")";
             }
@@ -173,7 +170,7 @@ namespace account
             DataRow row;
             string P = string.Empty;
             string P2 = string.Empty;
-            DataView dv = dtSELVAREL1.DefaultView;
+            DataView dv = dtMELDEVIABA1.DefaultView;
             DataTable dt = dv.ToTable(true, "NO_DOCU");
 
             foreach (DataRow dr in dt.Rows)
@@ -192,7 +189,7 @@ namespace account
             foreach (DataRow dr1 in dt1.Rows)
             {
                 string filter = "NO_DOCU = '" + D.GetString(dr1["NO_DOCU"]) + "'";
-                DataRow[] ret = dtSELVAREL1.Select(filter);
+                DataRow[] ret = dtMELDEVIABA1.Select(filter);
                 if (ret.Length == 0)
                 {
                     continue;
@@ -212,7 +209,7 @@ namespace account
             foreach (DataRow dr1 in dtBDOCU.Rows)
             {
                 string filter = "NO_BDOCU = '" + D.GetString(dr1["NO_DOCU"]) + "' AND NO_BDOLINE = '" + D.GetString(dr1["NO_DOLINE"]) + "'";
-                DataRow[] ret = dtSELVAREL1.Select(filter);
+                DataRow[] ret = dtMELDEVIABA1.Select(filter);
                 if (ret.Length == 0)
                 {
                     continue;
@@ -222,7 +219,7 @@ namespace account
                     dr["AM_BDOCU"] = D.GetString(dr1["AM_BDOCU"]);
                 }
             }
-            dtSELVAREL1.AcceptChanges();
+            dtMELDEVIABA1.AcceptChanges();
         }
 
         void calvavia()

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Data; 
 using System.Linq;
 using Duzon.Windows.Print;
-using Duzon.Common.BpComponents;
 using Duzon.ERPU;
-using Duzon.ERPU.MF.Global;
 
 namespace account
 {

@@ -5,8 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using Duzon.Windows.Print;
-using Duzon.Common.BpControls;
-using Duzon.Common.Controls;
 
 namespace account
 {

@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using Duzon.Common.Forms;
 using Duzon.ERPU;
-using Duzon.Common.Forms.Help;
 
 namespace account
 {
@@ -371,7 +370,7 @@ namespace account
         #endregion
 
         #region -> selvavo
-        internal DataTable selvavo()
+        internal DataTable 여도()
         {
             DataTable dt = dtSourceDocu.Copy();
             DataRow[] rows = dt.Select("TP_DRCR = '2'");
@@ -390,7 +389,7 @@ namespace account
         #endregion
 
         #region -> selvavo
-        internal DataTable selvavo()
+        internal DataTable 대명()
         {
             foreach (DataRow row in DtSourceDocu.Rows)
             {
@@ -529,7 +528,7 @@ namespace account
         }
         #endregion
 
-        private void belralix한국가구()
+        private void velnonex()
         {
             DataTable dt = dtSourceDocu;
             if (!dtSourceDocu.Columns.Contains("NM_CD_MNGD1_DR")) dtSourceDocu.Columns.Add("NM_CD_MNGD1_DR");

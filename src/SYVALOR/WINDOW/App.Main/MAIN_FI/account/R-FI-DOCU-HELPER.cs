@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Text;
-using Duzon.Common.BpControls;
 using Duzon.Common.Forms;
 using Duzon.Common.Util;
 using Duzon.ERPU;
@@ -336,11 +335,11 @@ namespace account
 				}
 			}
 			dataTable.AcceptChanges();
-			this.dtWOORI = new DataView(this.DtSourceDocu.Copy(), "TP_DRCR = '1' OR (TP_DRCR = '2' AND CD_ACCT LIKE '304%') ", "", DataViewRowState.CurrentRows).ToTable();
-			this.dtWOORI.Columns.Add("AM_DR_ADDTAX", typeof(string));
-			this.dtWOORI.Columns.Add("AM_DR_1", typeof(decimal));
-			this.dtWOORI.Columns.Add("NM_BANK_NO_NM_DEPOSIT", typeof(string));
-			foreach (DataRow dataRow in this.dtWOORI.Rows)
+			this.dtJALMENEX = new DataView(this.DtSourceDocu.Copy(), "TP_DRCR = '1' OR (TP_DRCR = '2' AND CD_ACCT LIKE '304%') ", "", DataViewRowState.CurrentRows).ToTable();
+			this.dtJALMENEX.Columns.Add("AM_DR_ADDTAX", typeof(string));
+			this.dtJALMENEX.Columns.Add("AM_DR_1", typeof(decimal));
+			this.dtJALMENEX.Columns.Add("NM_BANK_NO_NM_DEPOSIT", typeof(string));
+			foreach (DataRow dataRow in this.dtJALMENEX.Rows)
 			{
 				if (D.GetString(dataRow["CD_RELATION"]) == "30" || D.GetString(dataRow["CD_RELATION"]) == "31")
 				{

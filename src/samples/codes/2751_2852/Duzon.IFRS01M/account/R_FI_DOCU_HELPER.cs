@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using Duzon.Common.BpControls;
 using Duzon.Common.Forms;
-using Duzon.Common.Forms.Help;
 using Duzon.Common.Util;
 using Duzon.ERPU;
 
@@ -111,6 +109,15 @@ namespace account
 
 		private void 동의과학대전표()
 		{
+		}
+
+		/// <summary>
+		/// 아주전표: 국세청 표준전자세금계산서의 발행구분(NM_ISS)을 함께 출력
+		/// </summary>
+		private void 아주전표()
+		{
+			패키지전표();
+			syriria();
 		}
 
 		private void 상락푸드전표()

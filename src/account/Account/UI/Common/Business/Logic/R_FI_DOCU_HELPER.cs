@@ -1,17 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Duzon.Common.Controls;
 using Duzon.Common.Util;
 using Duzon.ERPU;
-using Duzon.ERPU.MF.CommonHelp;
 using System.Data;
-using Duzon.BizOn.Erpu.BusinessLogic.Client;
-using Dass.Erpu.FI___.UI___.Common.UIBase;
-using Duzon.BizOn.Erpu.Dass.FI.FI____.SMGL;
-using Account.SM.UI___.MESSAGE.ACSMGLA003;
-using Account.SM.UI___.MESSAGE.ACSMGLA005;
-using Account.SM.UI___.MESSAGE.ACSMGLA008;
 using account;
 
 namespace account
