@@ -12,7 +12,8 @@ namespace account
     {
         const string Usage = @"usage: P_FI_PRINT.Example.exe CLASS FORM ARGS...
   R_FI_TAXINOUT FORM 양식 기간 FROM TO 사업장 유형 DATA.xml
-  R_FI_STANDARD FORM SHORTNAME requireSetData(Y/N) 결재란여부(Y/N) [DATA.xml [KEY=VALUE...]]";
+  R_FI_STANDARD FORM SHORTNAME requireSetData(Y/N) 결재란여부(Y/N) [DATA.xml [KEY=VALUE...]]
+  R_FI_DOCU|R_FI_EPNOTESE|R_FI_ICNOTESE FORM 회계단위 전표번호...";
 
         static int Main(string[] args)
         {
@@ -37,6 +38,15 @@ namespace account
                     if (map.Length > 0)
                         standard.DataMap = new SetDataMap(map.Select(m => m[0]).ToArray(), map.Select(m => m[1]).ToArray());
                     print = standard;
+                    break;
+                case "R_FI_DOCU":
+                    print = new R_FI_DOCU(args[2], args.Skip(3).ToArray());
+                    break;
+                case "R_FI_EPNOTESE":
+                    print = new R_FI_EPNOTESE(args[2], args.Skip(3).ToArray());
+                    break;
+                case "R_FI_ICNOTESE":
+                    print = new R_FI_ICNOTESE(args[2], args.Skip(3).ToArray());
                     break;
                 default:
                     Console.Error.WriteLine(Usage); return 2;

@@ -11,10 +11,18 @@ namespace account
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
         }
 
-        public static string Print(PrintBase print, string form, out string errors)
+        /// <param name="layout">the form's fields ("table-id var"), in place of the example's layout</param>
+        public static string Print(PrintBase print, string form, out string errors, params string[] layout)
         {
+            string forms = Folder("forms");
+            if (layout.Length > 0)
+            {
+                forms = Path.Combine(Path.GetTempPath(), "P_FI_PRINT.Tests.forms");
+                Directory.CreateDirectory(forms);
+                File.WriteAllLines(Path.Combine(forms, form), layout);
+            }
             Environment.SetEnvironmentVariable("P_FI_PRINT_FORM", form);
-            Environment.SetEnvironmentVariable("P_FI_PRINT_FORMS", Folder("forms"));
+            Environment.SetEnvironmentVariable("P_FI_PRINT_FORMS", forms);
             TextWriter stdout = Console.Out, stderr = Console.Error;
             var output = new StringWriter();
             var error = new StringWriter();

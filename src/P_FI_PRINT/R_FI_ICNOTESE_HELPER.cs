@@ -42,65 +42,65 @@ namespace account
             업체별ICNOTESE();
         }
 
-        public DataTable DtPRIDAVANIcnote1
+        public DataTable DtTCHPIcnote1
         {
             get { return dtPRIDAVANIcnote1; }
         }
-        public DataTable DtPRIDAVANIcnote2
+        public DataTable DtTCHPIcnote2
         {
             get { return dtPRIDAVANIcnote2; }
         }
-        public DataTable DtPRIDAVANIcnote3
+        public DataTable DtTCHPIcnote3
         {
             get { return dtPRIDAVANIcnote3; }
         }
-        public DataTable DtPRIDAVANIcnote4
+        public DataTable DtTCHPIcnote4
         {
             get { return dtPRIDAVANIcnote4; }
         }
 
 
-        public DataTable DtELTERAIcnote
+        public DataTable DtKAHPIcnote
         {
             get { return dtELTERAIcnote; }
         }
-        public DataTable DtVALSAFENIcnote
+        public DataTable DtNSUIcnote
         {
             get { return dtVALSAFENIcnote; }
         }
-        public DataTable DtCALTANOIcnote
+        public DataTable DtKOISIcnote
         {
             get { return dtCALTANOIcnote; }
         }
-        public DataTable DtPELNERELIcnote1
+        public DataTable DtKPRAIcnote1
         {
             get { return dtPELNERELIcnote1; }
         }
-        public DataTable DtPELNERELIcnote2
+        public DataTable DtKPRAIcnote2
         {
             get { return dtPELNERELIcnote2; }
         }
-        public DataTable DtPELNERELIcnote3
+        public DataTable DtKPRAIcnote3
         {
             get { return dtPELNERELIcnote3; }
         }
-        public DataTable DtGARNOVOIcnote1
+        public DataTable DtCBSIcnote1
         {
             get { return dtGARNOVOIcnote1; }
         }
-        public DataTable DtGARNOVOIcnote2_fist
+        public DataTable DtCBSIcnote2_fist
         {
             get { return dtGARNOVOIcnote2_fist; }
         }
-        public DataTable DtGARNOVOIcnote2_next
+        public DataTable DtCBSIcnote2_next
         {
             get { return dtGARNOVOIcnote2_next; }
         }
-        public DataTable DtGARNOVOIcnote3_fist
+        public DataTable DtCBSIcnote3_fist
         {
             get { return dtGARNOVOIcnote3_fist; }
         }
-        public DataTable DtGARNOVOIcnote3_next
+        public DataTable DtCBSIcnote3_next
         {
             get { return dtGARNOVOIcnote3_next; }
         }
@@ -911,7 +911,7 @@ namespace account
                 }
             }
         }
-        internal DataTable brirarel5(DataTable dt)
+        internal DataTable 테크노파크5(DataTable dt)
         {
             DataTable dttable3 = dt.Clone();
             // 금액집계현황
@@ -948,7 +948,7 @@ namespace account
             return dttable3;
         }
 
-        internal DataTable brirarel6(DataTable dt, DataTable dt2)
+        internal DataTable 테크노파크6(DataTable dt, DataTable dt2)
         {
             DataTable dttable3 = dt.Clone();
 

@@ -56,7 +56,7 @@ namespace account
         /// </summary>
         /// <param name="str그룹"></param>
         /// <returns></returns>
-        internal DataTable evbetix전용(string str그룹)
+        internal DataTable 에스알에스코리아전용(string str그룹)
         {
             DataTable temp = dtSourceDocu.Clone().Copy();
             DataView dv = dtSourceDocu.DefaultView;
@@ -101,7 +101,7 @@ namespace account
         /// </summary>
         /// <param name="관리항목구분자"></param>
         /// <returns></returns>
-        internal DataTable cysavo(string 관리항목구분자)
+        internal DataTable 대주중공업(string 관리항목구분자)
         {
             DataTable temp = dtSourceDocu.Clone().Copy();
             for (int i = 1; i <= 7; i++)
@@ -232,7 +232,7 @@ namespace account
             return new DataView(temp, string.Empty, "DT_ACCT, NO_ACCT, NO_DOCU ASC", DataViewRowState.CurrentRows).ToTable();
         }
 
-        internal DataTable cysavo2()
+        internal DataTable 대주중공업2()
         {
             if (!dtSourceDocu.Columns.Contains("D58"))
                 dtSourceDocu.Columns.Add("D58", typeof(string));
@@ -266,7 +266,7 @@ namespace account
         /// dorlevik 전용
         /// </summary>
         /// <returns></returns>
-        internal DataTable dorlevik()
+        internal DataTable 포스코()
         {
             if (_dtGw == null)
                 return dtSourceDocu;

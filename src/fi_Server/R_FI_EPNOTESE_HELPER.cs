@@ -46,7 +46,7 @@ namespace account
         {
             get { return dtTCHPEpnote;  }
         }
-        public DataTable DtTCHPEpnote1
+        public DataTable DtPRIDAVANEpnote1
         {
             get { return dtTCHPEpnote1; }
         }
@@ -54,19 +54,19 @@ namespace account
         {
             get { return dtTCHPEpnote2; }
         }
-        public DataTable DtTCHPEpnote3
+        public DataTable DtPRIDAVANEpnote3
         {
             get { return dtTCHPEpnote3; }
         }
-        public DataTable DtTCHPEpnote4
+        public DataTable DtPRIDAVANEpnote4
         {
             get { return dtTCHPEpnote4; }
         }
-        public DataTable DtTCHPEpnote5
+        public DataTable DtPRIDAVANEpnote5
         {
             get { return dtTCHPEpnote5; }
         }
-        public DataTable DtTCHPEpnote6
+        public DataTable DtPRIDAVANEpnote6
         {
             get { return dtTCHPEpnote6; }
         }
@@ -74,7 +74,7 @@ namespace account
         {
             get { return dtNSUEpnote; }
         }
-        public DataTable DtKAHPEpnote
+        public DataTable DtELTERAEpnote
         {
             get { return dtKAHPEpnote; }
         }
@@ -86,15 +86,15 @@ namespace account
         {
             get { return dtKOISEpnote2; }
         }
-        public DataTable DtKPRAIcnote1
+        public DataTable DtPELNERELIcnote1
         {
             get { return dtKPRAEpnote1; }
         }
-        public DataTable DtKPRAIcnote2
+        public DataTable DtPELNERELIcnote2
         {
             get { return dtKPRAEpnote2; }
         }
-        public DataTable DtKPRAIcnote3
+        public DataTable DtPELNERELIcnote3
         {
             get { return dtKPRAEpnote3; }
         }

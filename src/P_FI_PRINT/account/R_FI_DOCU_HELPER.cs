@@ -59,7 +59,7 @@ namespace account
         /// <summary>
         /// ixverel전용 데이터생성
         /// </summary>
-        internal DataTable ixverel전용()
+        internal DataTable 투자자교육협의회전용()
         {
             #region ▶ 증빙담당추가
             if (!dtSourceDocu.Columns.Contains("EPDOCU_ROW_ID"))

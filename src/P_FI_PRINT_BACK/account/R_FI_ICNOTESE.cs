@@ -1,8 +1,5 @@
 using System.Data;
-using Duzon.ERPU.Print;
 using Duzon.ERPU;
-using Duzon.Common.BpControls;
-using Duzon.Common.Controls;
 using Duzon.Windows.Print;
 
 
@@ -249,7 +246,7 @@ namespace account
 					RDF.SetDataView(this.ichelper.DtKAHPIcnote.DefaultView);
 					break;
                 case "R_FI_ICNOTESE_033_WOORI.RDF":
-                    RDF.SetDataTable(this.helper.DtWOORI, 1);
+                    RDF.SetDataTable(this.helper.DtJALMENEX, 1);
                     break;
 
 				case "R_FI_ICNOTESE_035_TCHP.RDF":
@@ -281,7 +278,7 @@ namespace account
 					break;
 
 				case "R_FI_ICNOTESE_01_KEMTI_02.RDF":
-					RDF.SetDataTable(this.helper.DtKEMTI, 1);
+					RDF.SetDataTable(this.helper.DtBELNEZO, 1);
 					break;
 
 				case "R_FI_ICNOTESE_03_NSU.RDF":

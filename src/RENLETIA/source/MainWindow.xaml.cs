@@ -44,7 +44,17 @@ namespace account
             return dtSourceDocu;
         }
 
-        internal System.Data.DataTable garnezo()
+        /// <summary>
+        /// 전표번호, 전표라인 순의 전표 라인
+        /// </summary>
+        internal System.Data.DataTable 갤럭시아일렉트로닉스()
+        {
+            System.Data.DataTable dtReturn = new System.Data.DataView(dtSourceDocu, "", "NO_DOCU, NO_DOLINE",
+                                        System.Data.DataViewRowState.CurrentRows).ToTable();
+            return dtReturn;
+        }
+
+        internal System.Data.DataTable 아가방()
         {
             if (!dtSourceDocu.Columns.Contains("NM_NOTEA")) dtSourceDocu.Columns.Add("NM_NOTEA", typeof(string));
             if (!dtSourceDocu.Columns.Contains("RT_EXCH2")) dtSourceDocu.Columns.Add("RT_EXCH2", typeof(string));
@@ -67,11 +77,21 @@ namespace account
             return dtSourceDocu;
         }
 
+        /// <summary>
+        /// 전표번호, 전표라인 순의 전표 라인
+        /// </summary>
+        internal System.Data.DataTable 미래엔서해에너지()
+        {
+            System.Data.DataTable dtReturn = new System.Data.DataView(dtSourceDocu, "", "NO_DOCU, NO_DOLINE",
+                                        System.Data.DataViewRowState.CurrentRows).ToTable();
+            return dtReturn;
+        }
+
 
         /// <summary>
         /// 같은 전표, 같은 계정에 여러 줄이 있는 경우만 줄별로 나누고 사원 계좌정보를 채움
         /// </summary>
-        internal System.Data.DataTable AcctSettingBRIVELIX()
+        internal System.Data.DataTable AcctSettingDYAUTO()
         {
             System.Data.DataTable dt = DataSchema();
             System.Data.DataTable dtTemp = dtSourceDocu.DefaultView.ToTable(true, new string[] { "NO_DOCU", "CD_ACCT" });
@@ -282,7 +302,7 @@ namespace account
             return dt;
         }
 
-        internal System.Data.DataTable solnotra()
+        internal System.Data.DataTable 대성산업()
         {
             System.Data.DataTable dt = dtGroup;
             foreach (System.Data.DataRow dr in dt.Rows)
@@ -351,7 +371,7 @@ namespace account
 
         }
 
-        internal System.Data.DataTable obtavan()
+        internal System.Data.DataTable 다우데이타()
         {
             System.Data.DataTable dt = dtSourceDocu.Copy();
             if (!dt.Columns.Contains("CD_EMPLOY")) dt.Columns.Add("CD_EMPLOY");
@@ -373,7 +393,7 @@ namespace account
 
         }
 
-        internal System.Data.DataTable milerel()
+        internal System.Data.DataTable 참손푸드()
         {
             System.Data.DataTable dt = dtSourceDocu.Clone();
             if (!dt.Columns.Contains("CD_COMPANY")) dt.Columns.Add("CD_COMPANY");
@@ -425,7 +445,7 @@ namespace account
 
         }
 
-        internal System.Data.DataTable CYROVIK()
+        internal System.Data.DataTable KC그린홀딩스()
         {
             System.Data.DataTable dt = dtSourceDocu.Copy();
 

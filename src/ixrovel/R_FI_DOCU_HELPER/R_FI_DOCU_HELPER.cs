@@ -430,7 +430,7 @@ namespace account
             return dtResult;
         }
 
-        internal DataTable fenteno_지출결의서분개내역()
+        internal DataTable 한국카카오_지출결의서분개내역()
         {
             DataTable dtResult = new DataTable();
 
@@ -491,7 +491,7 @@ namespace account
         }
 
         //callerio(환입결의서) 라벨 출력물용
-        internal DataTable callerio_환입결의서()
+        internal DataTable 하이자산운용_환입결의서()
         {
             DataTable dt = dtSourceDocu.DefaultView.ToTable(true, "NO_DOCU");
             DataTable dt0 = new DataTable();
@@ -576,7 +576,7 @@ namespace account
         }
 
         //pelrero 유류비 증빙방 라벨 출력물용
-        internal DataTable pelrero()
+        internal DataTable 한국룬드벡()
         {
 
             foreach (DataRow dr in dtSourceDocu.Rows)
@@ -588,7 +588,7 @@ namespace account
         }
 
         //telterex(GW용) 증빙용 라벨 출력물용
-        internal DataTable telterex()
+        internal DataTable 현대머티리얼()
         {
             dtSourceDocu.Columns.Add("D12", typeof(string));
             dtSourceDocu.Columns.Add("C04", typeof(string));
@@ -615,7 +615,7 @@ namespace account
         }
 
         //ixlabex 라벨 출력물용
-        internal DataTable ixlabex()
+        internal DataTable 케이지비택배()
         {
             DataTable dt = dtSourceDocu.DefaultView.ToTable(true, "NO_DOCU");
             string bizarea = string.Empty;
@@ -656,7 +656,7 @@ namespace account
             return dt1;
         }
 
-		public DataTable talvalin() 
+		public DataTable 에스케이텔레시스() 
 		{
 			foreach(DataColumn dc in dtSourceTax.Columns)
 			{
@@ -706,7 +706,7 @@ namespace account
 		}
 
         //eldenex(GW때문임)
-        internal DataTable eldenex()
+        internal DataTable 하이호금속()
         {
             DataTable newTable = new DataView(dtSourceDocu, "", "DT_ACCT, NO_ACCT", DataViewRowState.CurrentRows).ToTable();
 
@@ -714,7 +714,7 @@ namespace account
         }
 
         //LANBEVAN2
-        internal DataTable talvalin2()
+        internal DataTable 에스케이텔레시스2()
         {
 
             DataTable newTable = new DataView(dtSourceDocu, "CD_ACCT IN ('201000', '201001', '201002','200000', '200003','200103', '202200' )  AND TP_DRCR = '2'", "NO_DOCU ASC", DataViewRowState.CurrentRows).ToTable();
@@ -723,7 +723,7 @@ namespace account
         }
 
 
-        internal DataTable quaravio()
+        internal DataTable 히오키()
         {
             string items = string.Empty;
             for (int i = 0; i < _no_docus.Length; i++)

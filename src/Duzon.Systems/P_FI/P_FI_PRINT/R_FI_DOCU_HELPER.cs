@@ -12,7 +12,7 @@ namespace account
 {
     public partial class R_FI_DOCU_HELPER
     {
-        internal DataTable torbelor()
+        internal DataTable 송현()
         {
             DataTable dt = dtSourceDocu.DefaultView.ToTable();
 
@@ -340,7 +340,7 @@ namespace account
         }
 
 
-        internal DataTable callerio_법인카드용2()
+        internal DataTable 하이자산운용_법인카드용2()
         {
             DataTable dt = new DataView(dtSourceDocu, "TP_DRCR='1'", "NO_DOLINE", DataViewRowState.CurrentRows).ToTable();
             DataTable dtR = new DataView(dtSourceDocu, "TP_DRCR='2'", "NO_DOLINE", DataViewRowState.CurrentRows).ToTable();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using Duzon.Common.Controls;
 using Duzon.Common.Forms;
 using Duzon.Windows.Print;
 using Duzon.Common.Util;
@@ -245,7 +244,7 @@ namespace account
                 case "R_FI_EPNOTESE_035_PRIDAVAN.RDF":
                 case "R_FI_EPNOTESE_036_PRIDAVAN.RDF": // 지출결의서
                     RDF.SetDataTable(ephelper.DtPRIDAVANEpnote1, 1);
-                    RDF.SetDataTable(ephelper.DtPRIDAVANEpnote2, 2);
+                    RDF.SetDataTable(ephelper.DtTCHPEpnote2, 2);
                     break;
                 case "R_FI_EPNOTESE_035_PRIDAVAN_01.RDF":
                 case "R_FI_EPNOTESE_036_PRIDAVAN_01.RDF": // 지출결의서 학생
@@ -295,14 +294,14 @@ namespace account
 
                     // 고정서식 번호에 연결 (24번: 일자)
                     Dictionary<int, DataTable> dictLink = new Dictionary<int, DataTable>();
-                    dictLink[(int)LinkId.일자] = this.ephelper.DtGARNOVOEpnote1;
+                    dictLink[(int)LinkId.일자] = this.ephelper.DtCBSEpnote1;
                     Link = dictLink;
 
                     // 그룹별 데이터
                     RDF.SetDataTable(helper.DtGroup, 1);
                     break;
                 case "R_FI_EPNOTESE_056_SOLVARIO.RDF": // 근무및연장근무신청서
-                    RDF.SetDataTable(ephelper.DtRALLAROEpnote, 1);
+                    RDF.SetDataTable(ephelper.DtHWTSEpnote, 1);
                     break;
                 case "R_FI_EPNOTESE_062_CALNONO.RDF": // 자금(출금)전표
                     RDF.SetDataTable(helper.DtCALNONO, 1);

@@ -230,7 +230,7 @@ namespace account
             get { return dtJALMENEX; }
         }
 
-        public DataTable DtDRADAREL
+        public DataTable DtHANA
         {
             get { return dtDRADAREL; }
         }
@@ -271,7 +271,7 @@ namespace account
             set { dtDocu영제외 = value; }
         }
 
-        public DataTable DtTORRADOR
+        public DataTable DtDSIC
         {
             get { return dtTORRADOR; }
         }
@@ -286,7 +286,7 @@ namespace account
             get { return dtTALVANORGroup; }
         }
 
-        public DataTable DtTALVANOR
+        public DataTable DtSSFUND
         {
             get { return dtTALVANOR; }
         }
@@ -301,12 +301,12 @@ namespace account
             get { return dtCALNONO; }
         }
 
-        public DataTable DtBRIROVIO
+        public DataTable DtGEOYOUNG
         {
             get { return dtBRIROVIO; }
         }
 
-        public DataTable DtVELVETRA
+        public DataTable DtMNSOFT
         {
             get { return dtVELVETRA; }
         }
@@ -335,7 +335,7 @@ namespace account
             get { return dtBELDANEX; }
         }
 
-        public DataTable DtBELDANEX2
+        public DataTable DtSWPNC2
         {
             get { return dtBELDANEX2; }
         }
@@ -369,7 +369,7 @@ namespace account
         public DataTable Dt건양차대변 { get => dt건양차대변; }
         public DataTable Dt건양예산집행 { get => dt건양예산집행; }
         public DataTable Dtsyrono1_2 { get => dtsyrono1_2; }
-        public DataTable Dtsyrono6 { get => dtsyrono6; }
+        public DataTable Dt부산경제진흥원6 { get => dtsyrono6; }
         public DataTable Dtsyrono7 { get => dtsyrono7; }
 
         public DataTable Dt이지바이오지출결의서 { get => dt이지바이오지출결의서; }

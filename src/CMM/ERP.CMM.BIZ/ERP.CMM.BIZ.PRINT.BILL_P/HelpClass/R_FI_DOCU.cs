@@ -5,7 +5,6 @@ using System.Data;
 using Duzon.Windows.Print;
 using Duzon.Common.Forms;
 using Duzon.Common.Help;
-using Duzon.BizOn.Erpu.Print;
 
 namespace account
 {
@@ -350,7 +349,7 @@ namespace account
 						break;
 
 					case "R_FI_DOCU_033_WOORI.RDF":
-						RDF.SetDataTable(helper.DtWOORI, 1);
+						RDF.SetDataTable(helper.DtJALMENEX, 1);
 						break;
 
 					case "R_FI_DOCU_043_HANA.RDF":
@@ -359,7 +358,7 @@ namespace account
 						break;
 
 					case "R_FI_DOCU_01_KEMTI_02.RDF":
-						RDF.SetDataTable(helper.DtKEMTI, 1);
+						RDF.SetDataTable(helper.DtBELNEZO, 1);
 						break;
 
 					case "R_FI_DOCU_049_KOIS.RDF":
@@ -528,7 +527,7 @@ namespace account
 
 					case "R_FI_DOCU_062_HKAM.RDF":
 					case "R_FI_DOCU_062_HKAM-1.RDF":
-						RDF.SetDataTable(helper.DtHKAM, 1);
+						RDF.SetDataTable(helper.DtCALNONO, 1);
 						break;
 					case "R_FI_DOCU_043_GEOYOUNG.RDF":
 						RDF.SetDataTable(helper.DtGEOYOUNG, 1);
@@ -549,7 +548,7 @@ namespace account
 						break;
 
 					case "R_FI_DOCU_001_CSHTBA.RDF":
-						RDF.SetDataTable(helper.DtCHOSUNHOTELBA1, 1);
+						RDF.SetDataTable(helper.DtMELDEVIABA1, 1);
 						break;
 
 					case "R_FI_DOCU_010_SWPNC2.RDF":
@@ -959,11 +958,11 @@ namespace account
 						break;
 						
 					case "R_FI_DOCU_019_HIAM_02.DRF":
-						RDF.SetDataTable(helper.하이자산운용_세금계산서용(), 1);
+						RDF.SetDataTable(helper.callerio_세금계산서용(), 1);
 						break;
 						
 					case "R_FI_DOCU_01_DAUMSVC_01.DRF":
-						RDF.SetDataTable(helper.한국카카오_지출결의서(), 1);
+						RDF.SetDataTable(helper.fenteno_지출결의서(), 1);
 						RDF.SetDataTable(helper.한국카카오_지출결의서분개내역(), 2);
 						break;
 						

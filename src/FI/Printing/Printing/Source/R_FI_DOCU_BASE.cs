@@ -5,10 +5,8 @@ using Duzon.Windows.Print;
 using Duzon.Common.Forms;
 using Duzon.Common.Util;
 using Duzon.ERPU;
-using Duzon.ERPU.MA;
-using Duzon.Common.BpControls;
+using static Duzon.ERPU.MA;
 using System.Windows.Forms;
-using Duzon.BizOn.Erpu.BusinessConfig;
 
 
 namespace account
@@ -122,7 +120,7 @@ namespace account
                 }
                 else if (args.var == "@DR_SUM" || args.var == "@CR_SUM")
                 {
-                    DataRow drGroup = this.helper.DtGroup.Rows[args.page - 1];
+                    DataRow drGroup = GetCurrentDataRow(args.page);
 
                     if (drGroup != null)
                     {

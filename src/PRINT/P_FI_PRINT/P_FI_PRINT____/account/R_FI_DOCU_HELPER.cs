@@ -11,7 +11,7 @@ namespace account
 {
     public partial class R_FI_DOCU_HELPER
     {
-        internal DataTable fenvara전용()
+        internal DataTable 경기평택항만공사전용()
         {
             List<string> lstDrCrBase = new List<string>();
             lstDrCrBase.Add("NO_DOCU");
@@ -95,7 +95,7 @@ namespace account
             return retDt;
         }
 
-        internal DataTable dranezo()
+        internal DataTable 에어릭스()
         {
             DataView SourceView = this.dtSourceDocu.DefaultView;
             DataTable retDt = SourceView.ToTable(true, new string[] { "DT_ACCT", "NO_DOCU", "NO_DOLINE", "TP_DRCR", "DT_WRITE", "NM_WRITE", "CD_ACCT", "NM_ACCT", "AM_DR", "AM_CR", 

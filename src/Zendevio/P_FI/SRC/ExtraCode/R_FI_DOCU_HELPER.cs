@@ -218,7 +218,7 @@ namespace account
             return dtm;
         }
 
-        internal DataTable evridor()
+        internal DataTable 푸르온()
         {
             DataView dv = dtSourceDocu.DefaultView;
             DataTable dt = dv.ToTable(true, new string[] { "NO_DOCU" });
@@ -379,7 +379,7 @@ namespace account
         }
         #region -> NO_DOCU 들을 콤마로 구분한 String으로 보냄
 
-        internal string brariro()
+        internal string 비씨월드()
         {
             DataView dv = dtSourceDocu.DefaultView;
             DataTable dt = dv.ToTable(true, new string[] { "NO_DOCU" });

@@ -175,7 +175,7 @@ namespace account
         #endregion
 
         #region --> velnenia
-        internal DataTable velnenia()
+        internal DataTable 디아이티()
         {
             DataTable dt = dtSourceDocu.Copy();
             string no_docu = string.Empty;
@@ -205,7 +205,7 @@ namespace account
         #endregion
 
         #region -> renvara
-        internal DataTable renvara()
+        internal DataTable 에스케이플라즈마()
         {
             DataTable dt = dtSourceDocu.Copy();
             decimal am, am1, am2;
@@ -224,7 +224,7 @@ namespace account
         #endregion
 
         #region -> solnotra2
-        internal DataTable solnotra2()
+        internal DataTable 대성산업2()
         {
             DataTable dt = dtSourceDocu.Copy();
 
@@ -289,7 +289,7 @@ namespace account
         #endregion
 
         #region -> torsato
-        internal DataTable torsato()
+        internal DataTable 비덴트()
         {
             DataTable dt = dtSourceDocu.Copy();
 
@@ -311,7 +311,7 @@ namespace account
         #endregion
 
         #region -> obsania
-        internal DataTable obsania()
+        internal DataTable 구영테크()
         {
             DataTable dt = dtSourceDocu.Copy();
             if (!dt.Columns.Contains("NM_EXCH")) dt.Columns.Add("NM_EXCH");
@@ -332,7 +332,7 @@ namespace account
         #endregion
 
         #region -> ellerex
-        internal DataTable ellerex()
+        internal DataTable 현대이엔티()
         {
             DataTable dt = dtSourceDocu.Copy();
             if (!dt.Columns.Contains("FIRST_LINE")) dt.Columns.Add("FIRST_LINE");
@@ -352,7 +352,7 @@ namespace account
         #endregion
 
         #region -> telbenix
-        internal DataTable telbenix()
+        internal DataTable 세화아이엠씨()
         {
             DataTable dt = new DataView(dtSourceDocu, "", "DT_ACCT", DataViewRowState.CurrentRows).ToTable();
             return dt;
@@ -381,7 +381,7 @@ namespace account
         #endregion
 
         #region -> beltania
-        internal DataTable beltania()
+        internal DataTable 현대씨앤알()
         {
             DataTable dt = new DataView(dtSourceDocu, "", "DT_ACCT, NO_ACCT", DataViewRowState.CurrentRows).ToTable();
             return dt;
@@ -401,7 +401,7 @@ namespace account
         #endregion
 
         #region ->ixvifen
-        internal DataTable ixvifen()
+        internal DataTable 제이에스티나()
         {
             DataTable dt = dtSourceDocu.Copy();
             if (!dt.Columns.Contains("NO_TDOCU")) dt.Columns.Add("NO_TDOCU", typeof(System.String));
@@ -500,7 +500,7 @@ namespace account
         #endregion
 
         #region ->cysato
-        internal DataTable cysato()
+        internal DataTable 신진엠택()
         {
             DataTable dt = dtSourceDocu.Copy();
             string no_docu = string.Empty, nm_cd_mngd = string.Empty;

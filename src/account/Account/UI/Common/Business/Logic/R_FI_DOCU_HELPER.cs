@@ -13,7 +13,7 @@ namespace account
 
         #region ♣ Helper 함수 ♣
 
-        internal DataTable welsadex()
+        internal DataTable 도미노전용()
         {
             DataTable dtTarget = new DataTable();
 
@@ -78,7 +78,7 @@ namespace account
             return dtTarget;
         }
 
-        internal DataTable obterex()
+        internal DataTable 동보전용()
         {
             DataTable dtTarget = new DataTable();
 
@@ -146,7 +146,7 @@ namespace account
             return dtTarget;
         }
 
-        internal DataTable talneza()
+        internal DataTable 윈플러스()
         {
             DataTable dt = dtSourceDocu.DefaultView.ToTable();
             foreach (DataRow dr in dt.Rows)
@@ -163,7 +163,7 @@ namespace account
             return dt;
         }
 
-        internal DataSet tortavan()
+        internal DataSet 퍼스트데이터코리아()
         {
             DataSet ds = new DataSet();
 
@@ -269,7 +269,7 @@ namespace account
         }
 
 
-        internal DataTable prinonix()
+        internal DataTable 덕양()
         {
             foreach (DataRow dr in dtSourceDocu.Rows)
             {
@@ -345,7 +345,7 @@ namespace account
 
         }
 
-        internal DataTable telnetor()
+        internal DataTable 우신()
         {
             DataTable dt = dtSourceDocu.DefaultView.ToTable();
 
@@ -363,7 +363,7 @@ namespace account
             return dt;
         }
 
-        internal DataTable ixlelio()
+        internal DataTable 홈앤쇼핑()
         {
             if (_dtGw == null)
                 return dtSourceDocu;
@@ -406,7 +406,7 @@ namespace account
             return dtSourceDocu;
         }
 
-        internal DataTable velberex()
+        internal DataTable 케이투코리아()
         {
             DataTable dt = dtSourceDocu.DefaultView.ToTable();
             DataTable dt_docu = dtSourceDocu.DefaultView.ToTable(true, "NO_DOCU");
@@ -490,7 +490,7 @@ namespace account
         }
 
 
-        internal DataTable elnevan()
+        internal DataTable 대학내일()
         {
             DataTable dt = new DataView(dtSourceDocu, string.Empty, "DT_ACCT,NO_DOCU,NO_DOLINE", DataViewRowState.CurrentRows).ToTable();
 
@@ -500,7 +500,7 @@ namespace account
         }
         #endregion
 
-        internal DataTable DALSALIA()
+        internal DataTable POSSM()
         {
             DataTable dt = dtSourceDocu.DefaultView.ToTable();
 
