@@ -6,24 +6,9 @@ using NUnit.Framework;
 namespace account
 {
     [TestFixture]
-    public class DocuTests
+    public class DocuTests : OnExampleDatabase
     {
         const string 첫전표 = "DOCU2026120001", 둘째전표 = "DOCU2026120002";
-        string 서버키;
-
-        [SetUp]
-        public void LoadDatabase()
-        {
-            DBHelper.Load(Run.Folder("data/db.xml"));
-            서버키 = D.서버키;
-        }
-
-        [TearDown]
-        public void RestoreServerKey()
-        {
-            D.서버키 = 서버키;
-        }
-
         static DataTable History
         {
             get { return DBHelper.Data.Tables["UP_FI_DOCU_PRTHISTORY_I"]; }

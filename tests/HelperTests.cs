@@ -6,22 +6,14 @@ using NUnit.Framework;
 namespace account
 {
     [TestFixture]
-    public class HelperTests
+    public class HelperTests : OnExampleDatabase
     {
         const string 첫전표 = "DOCU2026120001", 둘째전표 = "DOCU2026120002";
 
-        [SetUp]
-        public void LoadDatabase()
-        {
-            DBHelper.Load(Run.Folder("data/db.xml"));
-        }
-
         static R_FI_DOCU_HELPER Helper(string 서버키 = null, params string[] 전표번호)
         {
-            string before = D.서버키;
             if (서버키 != null) D.서버키 = 서버키;
-            try { return new R_FI_DOCU_HELPER("1000", 전표번호.Length > 0 ? 전표번호 : new[] { 첫전표, 둘째전표 }); }
-            finally { D.서버키 = before; }
+            return new R_FI_DOCU_HELPER("1000", 전표번호.Length > 0 ? 전표번호 : new[] { 첫전표, 둘째전표 });
         }
 
         [Test]

@@ -6,24 +6,9 @@ using NUnit.Framework;
 namespace account
 {
     [TestFixture]
-    public class NoteseTests
+    public class NoteseTests : OnExampleDatabase
     {
         const string 지출전표 = "DOCU2026120002", 수입전표 = "DOCU2026120003";
-        string 서버키;
-
-        [SetUp]
-        public void LoadDatabase()
-        {
-            DBHelper.Load(Run.Folder("data/db.xml"));
-            서버키 = D.서버키;
-        }
-
-        [TearDown]
-        public void RestoreServerKey()
-        {
-            D.서버키 = 서버키;
-        }
-
         [Test]
         public void PrintsAnExpenseResolutionWithItsBudget()
         {

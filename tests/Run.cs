@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Duzon.ERPU;
+using NUnit.Framework;
 
 namespace account
 {
@@ -32,6 +34,25 @@ namespace account
             finally { Console.SetOut(stdout); Console.SetError(stderr); }
             errors = error.ToString();
             return output.ToString();
+        }
+    }
+
+    /// <summary>each test starts on the example database, and the server key it set is put back after it</summary>
+    public abstract class OnExampleDatabase
+    {
+        string 서버키;
+
+        [SetUp]
+        public void LoadDatabase()
+        {
+            DBHelper.Load(Run.Folder("data/db.xml"));
+            서버키 = D.서버키;
+        }
+
+        [TearDown]
+        public void RestoreServerKey()
+        {
+            D.서버키 = 서버키;
         }
     }
 }
