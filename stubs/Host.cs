@@ -7,7 +7,7 @@ using System.Data;
 
 namespace Duzon.Common.Forms
 {
-    public enum Language { Korean, English, Japan, China }
+    public enum Language { Korean, China }
     public enum DataDictionaryTypes { FI }
     public enum FormatTpType { AMOUNT, NUM_UNIT, EXC_RT }
     public enum FormatFgType { COMMA, WON }

@@ -13,7 +13,7 @@ using System.Linq;
 namespace Duzon.Windows.Print
 {
     public enum PrintActionEnum { PreparePrint, StartPrinting, StopPrinting, PTA_PAINT_STOP }
-    public enum PrintStatus { NormalEnd, Cancel }
+    public enum PrintStatus { NormalEnd }
     public enum LineAttr { LA_NONE, LA_TOP }
     public enum ExportMode { EXCEL_LINE }
 
