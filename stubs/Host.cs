@@ -47,7 +47,6 @@ namespace Duzon.Common.Forms
         {
             return tp == FormatTpType.AMOUNT || fg == FormatFgType.WON ? "#,##0" : "#,##0.####";
         }
-
     }
 
     public static class Global

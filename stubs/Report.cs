@@ -120,11 +120,12 @@ namespace Duzon.Windows.Print
                 Console.WriteLine("설정 " + s);
             if (PrintHelper.Decision != null) Console.WriteLine(PrintHelper.Decision);
             foreach (var kv in _data) Console.WriteLine("값 " + kv.Key + " = " + kv.Value);
-            if (_view != null) WriteTable("뷰", _view.ToTable());
+            DataTable view = _view == null ? null : _view.ToTable();
+            if (view != null) WriteTable("뷰", view);
             foreach (var t in _tables) WriteTable("표 " + t.Key, t.Value);
 
             List<string[]> fields = Layout(form);
-            DataTable pageSource = _view != null ? _view.ToTable() : _tables.ContainsKey("1") ? _tables["1"] : null;
+            DataTable pageSource = view ?? (_tables.ContainsKey("1") ? _tables["1"] : null);
             int pages = fields.Count == 0 ? 0 : pageSource == null ? 1 : Math.Max(1, pageSource.Rows.Count);
             for (int page = 1; page <= pages; page++)
                 foreach (string[] field in fields)
