@@ -113,32 +113,32 @@ namespace account
         {
             switch (D.서버키)
             {
-                case "PRIDAVAN":
+                case "TCHP":
                 case "VALRELIO":
                     테크노파크ICNOTESE();
                     break;
-                case "ELTERA":
-                case "ELTERA1":
+                case "KAHP":
+                case "KAHP1":
                     건강관리협회ICNOTESE();
                     break;
-                case "VALSAFEN":
+                case "NSU":
                     남서울대ICNOTESE();
                     break;
-                case "CALTANO":
-                case "CALTANO1":
-                case "CALTANO2":
-                case "CALTANO9":
+                case "KOIS":
+                case "KOIS1":
+                case "KOIS2":
+                case "KOIS9":
                     코위즈ICNOTESE();
                     break;
-                case "BRARIBEX":
+                case "HTC":
                     휴먼택전표();
                     break;
-                case "PELNEREL":
+                case "KPRA":
                     한국플라스틱전표();
                     break;
-                case "GARNOVO":
-                case "GARNOVO2":
-                case "NORVORIX":
+                case "CBS":
+                case "CBS2":
+                case "DZSQL":
                     CBSICNOTESE();
                     break;
                 default:

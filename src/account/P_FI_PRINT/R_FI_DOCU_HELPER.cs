@@ -483,7 +483,7 @@ namespace account
                 case "MCORE_WOO":
                     tellarix전표();
                     break;
-                case "SYRONOR":
+                case "CVNET":
                     CVNET전표();
                     break;
                 case "SEDAE":
@@ -627,8 +627,8 @@ namespace account
                 case "PAMC":
                     한화투자신탁전표();
                     break;
-                case "GARNOVO":
-                case "GARNOVO2":
+                case "CBS":
+                case "CBS2":
                 case "DZSQL":
                     CBS전표();
                     break;
@@ -640,8 +640,8 @@ namespace account
                 case "SSFUND2":
                     삼성투신전표();
                     break;
-                case "JALVABEX":
-                case "JALVABEX1":
+                case "YTN":
+                case "YTN1":
                     YTN전표();
                     break;
                 case "HKAM":
@@ -791,7 +791,7 @@ namespace account
                 case "WELL":
                     talnerex();
                     break;
-                case "TELRANIX":
+                case "SMSIF":
                     SMSIF전표();
                     break;
                 case "KORFNT":

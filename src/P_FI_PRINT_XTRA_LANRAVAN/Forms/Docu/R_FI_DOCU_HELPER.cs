@@ -102,6 +102,8 @@ namespace account
             {
                 case "DZORA":
                 case "124":
+                case "AJU":
+                case "AJU2":
                 case "CBS":
                 case "CBS2":
                 case "CVNET":

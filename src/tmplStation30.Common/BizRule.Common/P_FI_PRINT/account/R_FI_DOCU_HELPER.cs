@@ -523,7 +523,7 @@ namespace account
                 case "KAHP1":
                     this.건강관리협회GROUP();
                     break;
-                case "SYRONOR":
+                case "CVNET":
                     this.CVNETGROUP();
                     break;
                 case "SBA":
@@ -540,8 +540,8 @@ namespace account
                 case "PAMC":
                     this.한화투자신탁GROUP();
                     break;
-                case "GARNOVO":
-                case "GARNOVO2":
+                case "CBS":
+                case "CBS2":
                 case "DZSQL":
                     this.CBS전표GROUP();
                     break;
