@@ -114,7 +114,7 @@ namespace account
             switch (D.서버키)
             {
                 case "TCHP":
-                case "VALRELIO":
+                case "GTP":
                     테크노파크ICNOTESE();
                     break;
                 case "KAHP":
