@@ -97,5 +97,14 @@ namespace account
             CollectionAssert.AreEquivalent(new[] { "PU2026001(2026-11-28)", "" }, docu.Rows.Cast<DataRow>().Select(r => D.GetString(r["NO_PUMM"])).Distinct());
             Assert.AreEqual("구매팀", D.GetString(docu.Select("NO_DOCU = '" + 첫전표 + "'")[0]["NM_PUMMDEPT"]));
         }
+
+        [Test]
+        public void SummarisesManagementItemsAndTaxInvoiceUnderDOMINO2()
+        {
+            DataRow vat = Helper("DOMINO2", 첫전표).DtSourceDocu.Select("NO_DOLINE = 3")[0];
+
+            Assert.AreEqual("사업자등록번호 [0001] 공급가액[10,000,000] [일반] [종이] ", vat["DOMINO_TAX"]);
+            Assert.AreEqual("거래처[(주)한빛상사] 공급가액[10,000,000] ", vat["DOMINO_MNGD"]);
+        }
     }
 }

@@ -609,7 +609,7 @@ namespace account
                 case "ORAN":
                 case "ORANGE":
                 case "ORANGE1":
-                case "mcore_07":
+                case "MCORE_07":
                     오렌지전표();
                     break;
                 case "DAEJ":
@@ -785,7 +785,7 @@ namespace account
                 case "INITECH2":
                     belrovel();
                     break;
-                case "belvatia":
+                case "DOMINO2":
                     belvatia();
                     break;
                 case "WELL":

@@ -25,7 +25,7 @@ namespace account
             #endregion
             
             #region 전문
-            if (Global.MainFrame.ServerKey == "ORAN" || Global.MainFrame.ServerKey == "ORANGE" || Global.MainFrame.ServerKey == "ORANGE1" || Global.MainFrame.ServerKey == "mcore_07")
+            if (Global.MainFrame.ServerKey == "ORAN" || Global.MainFrame.ServerKey == "ORANGE" || Global.MainFrame.ServerKey == "ORANGE1" || Global.MainFrame.ServerKey == "MCORE_07")
             {
                 if (cd_pc == "0")
                 {
@@ -195,7 +195,7 @@ namespace account
 
             #region 적요
 
-            if (Global.MainFrame.ServerKey == "ORAN" || Global.MainFrame.ServerKey == "ORANGE" || Global.MainFrame.ServerKey == "ORANGE1" || Global.MainFrame.ServerKey == "mcore_07")
+            if (Global.MainFrame.ServerKey == "ORAN" || Global.MainFrame.ServerKey == "ORANGE" || Global.MainFrame.ServerKey == "ORANGE1" || Global.MainFrame.ServerKey == "MCORE_07")
             {
                 if (cd_pc == "0")
                 {
