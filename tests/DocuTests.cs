@@ -71,11 +71,6 @@ namespace account
         [Test]
         public void AnswersLinkedFieldsFromTheLinkedTable()
         {
-            DataTable docu = DBHelper.Data.Tables["UP_FI_DOCU_PRINT_NEW"];
-            docu.Columns.Add("TAX_AM_TAXSTD", typeof(decimal));
-            docu.Columns.Add("TAX_AM_ADDTAX", typeof(decimal));
-            docu.Columns.Add("CD_EVIDENCE", typeof(string));
-            DBHelper.Data.Tables.Add("UP_FI_DOCU_PRINT_CBS").Columns.Add("NO_DOCU", typeof(string));
             D.서버키 = "CBS";
             var print = new R_FI_DOCU("1000", 첫전표, 둘째전표);
             string output = Run.Print(print, "R_FI_DOCU_057_CBS.RDF", out _, "24 @NM_BGACCT00", "24 @NM_BGACCT01", "24 @AM_AMT01");

@@ -86,16 +86,9 @@ namespace account
         [Test]
         public void MarksThePurchaseRequestOfEachVoucherUnderYTN()
         {
-            DataTable pumm = DBHelper.Data.Tables.Add("UP_FI_DOCU_PRINT_NEW_YTN");
-            foreach (string column in new[] { "NO_DOCU", "NO_PUMM", "DT_PUMM", "NM_PUMMDEPT" })
-                pumm.Columns.Add(column, typeof(string));
-            pumm.Rows.Add(첫전표, "PU2026001", "20261128", "구매팀");
-            DBHelper.Data.Tables["UP_FI_DOCU_PRINT_NEW"].Columns.Add("NO_RES", typeof(string));
-            DBHelper.Data.Tables["UP_FI_DOCU_PRINT_NEW"].Columns.Add("FG_PARTNER", typeof(string));
-
             DataTable docu = Helper("YTN").DtSourceDocu;
-            CollectionAssert.AreEquivalent(new[] { "PU2026001(2026-11-28)", "" }, docu.Rows.Cast<DataRow>().Select(r => D.GetString(r["NO_PUMM"])).Distinct());
-            Assert.AreEqual("구매팀", D.GetString(docu.Select("NO_DOCU = '" + 첫전표 + "'")[0]["NM_PUMMDEPT"]));
+            CollectionAssert.AreEquivalent(new[] { "PU2026-1128(2026-11-28)", "PU2026-1203(2026-12-03)" }, docu.Rows.Cast<DataRow>().Select(r => D.GetString(r["NO_PUMM"])).Distinct());
+            Assert.AreEqual("영업팀", D.GetString(docu.Select("NO_DOCU = '" + 첫전표 + "'")[0]["NM_PUMMDEPT"]));
         }
 
         [Test]
