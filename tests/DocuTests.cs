@@ -8,7 +8,7 @@ namespace account
     [TestFixture]
     public class DocuTests : OnExampleDatabase
     {
-        const string 첫전표 = "DOCU2026120001", 둘째전표 = "DOCU2026120002";
+        const string 첫전표 = "FI2026120100001", 둘째전표 = "FI2026120500001";
         static DataTable History
         {
             get { return DBHelper.Data.Tables["UP_FI_DOCU_PRTHISTORY_I"]; }
@@ -17,15 +17,15 @@ namespace account
         [Test]
         public void PrintsTheVouchersItHoldsAndKeepsTheHistory()
         {
-            var print = new R_FI_DOCU("1000", 첫전표, 둘째전표, "DOCU9999");
+            var print = new R_FI_DOCU("1000", 첫전표, 둘째전표, "FI2026123100009");
             string output = Run.Print(print, "R_FI_DOCU_0.RDF", out string errors);
 
             StringAssert.Contains("결재란 101 결재", output);
             StringAssert.Contains("표 1 UP_FI_DOCU_PRINT_NEW (6행)", output);
             StringAssert.Contains("| 12월 제품 판매대금 미수 |", output);
-            StringAssert.DoesNotContain("DOCU2026120003", output);
+            StringAssert.DoesNotContain("FI2026121000001", output);
             StringAssert.Contains("DB: UP_FI_DOCU_PRTHISTORY_I +3 rows", errors);
-            CollectionAssert.AreEqual(new[] { 첫전표, 둘째전표, "DOCU9999" }, History.Rows.Cast<DataRow>().Select(r => r["NO_DOCU"]));
+            CollectionAssert.AreEqual(new[] { 첫전표, 둘째전표, "FI2026123100009" }, History.Rows.Cast<DataRow>().Select(r => r["NO_DOCU"]));
             Assert.AreEqual("1000", History.Rows[0]["CD_COMPANY"]);
             Assert.IsTrue(print.IsPrintSucceed);
         }

@@ -8,7 +8,7 @@ namespace account
     [TestFixture]
     public class HelperTests : OnExampleDatabase
     {
-        const string 첫전표 = "DOCU2026120001", 둘째전표 = "DOCU2026120002";
+        const string 첫전표 = "FI2026120100001", 둘째전표 = "FI2026120500001";
 
         static R_FI_DOCU_HELPER Helper(string 서버키 = null, params string[] 전표번호)
         {
@@ -43,13 +43,13 @@ namespace account
         [Test]
         public void AsksForAHundredVouchersACall()
         {
-            string[] 전표번호 = Enumerable.Range(1, 101).Select(i => "DOCU20261200" + i.ToString("00")).ToArray();
+            string[] 전표번호 = Enumerable.Range(1, 101).Select(i => "FI20261201" + i.ToString("00000")).ToArray();
             Helper(null, 전표번호);
 
             string[] calls = DBHelper.Calls.Where(c => c.StartsWith("UP_FI_DOCU_PRINT_NEW(")).ToArray();
             Assert.AreEqual(2, calls.Length);
-            StringAssert.EndsWith("DOCU20261200100|, KGAAP, KR)", calls[0]);
-            StringAssert.Contains("(1000, 1000, DOCU20261200101|, ", calls[1]);
+            StringAssert.EndsWith("FI2026120100100|, KGAAP, KR)", calls[0]);
+            StringAssert.Contains("(1000, 1000, FI2026120100101|, ", calls[1]);
         }
 
         [Test]

@@ -8,7 +8,7 @@ namespace account
     [TestFixture]
     public class NoteseTests : OnExampleDatabase
     {
-        const string 지출전표 = "DOCU2026120002", 수입전표 = "DOCU2026120003";
+        const string 지출전표 = "FI2026120500001", 수입전표 = "FI2026121000001";
         [Test]
         public void PrintsAnExpenseResolutionWithItsBudget()
         {
@@ -44,8 +44,8 @@ namespace account
             CollectionAssert.AreEqual(예산계정, helper.GetTableEPNOTE(tp_drcr).Rows.Cast<DataRow>().Select(r => D.GetString(r["NM_BGACCT"])));
         }
 
-        [TestCase("KPRA", "R_FI_EPNOTESE_010_PELNEREL.RDF", 지출전표, "  DOCU2026120002 | 1 | 복리후생비 | 0.0000 | 300000.0000 | 복리후생비 | 300000.0000 | 미지급금 | 500000.0000")]
-        [TestCase("KPRA", "R_FI_ICNOTESE_010_KPRA.RDF", 수입전표, "  DOCU2026120003 | 2 | 이자수익 | 500000.0000 | 0.0000 | 보통예금 | 1500000.0000 | 이자수익 | 500000.0000")]
+        [TestCase("KPRA", "R_FI_EPNOTESE_010_PELNEREL.RDF", 지출전표, "  FI2026120500001 | 1 | 복리후생비 | 0.0000 | 300000.0000 | 복리후생비 | 300000.0000 | 미지급금 | 500000.0000")]
+        [TestCase("KPRA", "R_FI_ICNOTESE_010_KPRA.RDF", 수입전표, "  FI2026121000001 | 2 | 이자수익 | 500000.0000 | 0.0000 | 보통예금 | 1500000.0000 | 이자수익 | 500000.0000")]
         public void PairsDebitAndCreditOnThePlasticsForms(string 서버키, string form, string 전표번호, string line)
         {
             D.서버키 = 서버키;
