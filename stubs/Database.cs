@@ -4,10 +4,14 @@
 // P_FI_PRINT_DB, loaded once and kept in memory (Save appends there, never to the file).
 // - a stored procedure answers the rows of the table named after it (further result sets: tables
 //   <name>_2, <name>_3, ...; output parameters: the first row of <name>_OUT), filtered as the
-//   callers' parameters say: a '|' list is a list of NO_DOCU; the parameter before it, or the
-//   first one, is CD_COMPANY; the one two places before it is CD_PC (company, 회계단위, vouchers);
+//   callers' parameters say: a '|' list is a list of NO_DOCU, each alone or after CD_COMPANY
+//   (H-PRJ's group-ware status); the parameter before it, or the first one, is CD_COMPANY; the one
+//   two places before it is CD_PC (company, 회계단위, vouchers);
 // - a plain "SELECT columns FROM table [alias] [WHERE ...] [GROUP BY ...] [ORDER BY ...]" is
-//   answered through DataTable.Select once alias prefixes are dropped; other SQL throws.
+//   answered through DataTable.Select once alias prefixes are dropped;
+// - any other SELECT (joins, subqueries, functions) goes to SQLite: the tables it names are copied
+//   from the data file into an in-memory SQLite database and the query runs there;
+//   GETTABLEFROMSPLIT('a|b|') is read as that list's items, in a column CD_STR. Other SQL throws.
 // Written from the callers in src/.
 using System;
 using System.Collections.Generic;
@@ -16,6 +20,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
 
 namespace Duzon.ERPU
 {
@@ -283,7 +288,10 @@ namespace Duzon.ERPU
                 string[] docus = ((string)p[pipe]).Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)
                     .Select(s => s.Trim()).Where(s => s != "").ToArray();
                 if (docus.Length == 0) return source.Clone();
-                conditions.Add("NO_DOCU IN (" + string.Join(", ", docus.Select(Quote)) + ")");
+                string list = "(" + string.Join(", ", docus.Select(Quote)) + ")";
+                // an item is a NO_DOCU, or CD_COMPANY followed by NO_DOCU
+                conditions.Add(source.Columns.Contains("CD_COMPANY")
+                    ? "(NO_DOCU IN " + list + " OR (CD_COMPANY + NO_DOCU) IN " + list + ")" : "NO_DOCU IN " + list);
             }
             if (p.Length > 0 && pipe != 0 && IsKey(p[0]) && source.Columns.Contains("CD_COMPANY"))
                 conditions.Add("CD_COMPANY = " + Quote((string)p[0]));
@@ -332,6 +340,18 @@ namespace Duzon.ERPU
         }
 
         static DataTable Query(string sql)
+        {
+            try
+            {
+                return PlainQuery(sql);
+            }
+            catch (NotSupportedException)
+            {
+                return SqliteQuery(sql);
+            }
+        }
+
+        static DataTable PlainQuery(string sql)
         {
             Match m = SelectSyntax.Match(sql);
             if (!m.Success) throw Unreadable(sql, "not SELECT columns FROM table [alias] [WHERE] [GROUP BY] [ORDER BY]");
@@ -411,6 +431,49 @@ namespace Duzon.ERPU
             }
             result.AcceptChanges();
             return result;
+        }
+
+        /// <summary>runs the query in an in-memory SQLite database holding the data file's tables that it names</summary>
+        static DataTable SqliteQuery(string sql)
+        {
+            sql = Regex.Replace(sql, @"GETTABLEFROMSPLIT\s*\(\s*'((?:[^']|'')*)'\s*\)", m =>
+                "(SELECT NULL AS CD_STR WHERE 0" + string.Concat(m.Groups[1].Value.Replace("''", "'").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)
+                    .Select(item => " UNION ALL SELECT " + Quote(item))) + ")", RegexOptions.IgnoreCase);
+            using (var connection = new SqliteConnection("Data Source=:memory:"))
+            {
+                connection.Open();
+                lock (Gate)
+                    foreach (string name in Regex.Matches(sql, @"\b(?:FROM|JOIN)\s+(\w+)", RegexOptions.IgnoreCase).Cast<Match>().Select(m => m.Groups[1].Value).Distinct(StringComparer.OrdinalIgnoreCase))
+                        if (Data.Tables.Contains(name)) CopyToSqlite(Data.Tables[name], connection);
+                using (SqliteCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    var result = new DataTable();
+                    using (SqliteDataReader reader = command.ExecuteReader())
+                        result.Load(reader);
+                    return result;
+                }
+            }
+        }
+
+        static void CopyToSqlite(DataTable table, SqliteConnection connection)
+        {
+            DataColumn[] columns = table.Columns.Cast<DataColumn>().ToArray();
+            using (SqliteTransaction transaction = connection.BeginTransaction())
+            using (SqliteCommand command = connection.CreateCommand())
+            {
+                command.CommandText = "CREATE TABLE \"" + table.TableName + "\" (" + string.Join(", ", columns.Select(c => "\"" + c.ColumnName + "\" " +
+                    (c.DataType == typeof(string) ? "TEXT" : c.DataType == typeof(int) || c.DataType == typeof(long) ? "INTEGER" : "NUMERIC"))) + ")";
+                command.ExecuteNonQuery();
+                command.CommandText = "INSERT INTO \"" + table.TableName + "\" VALUES (" + string.Join(", ", columns.Select((c, i) => "$p" + i)) + ")";
+                foreach (DataRow row in table.Rows)
+                {
+                    command.Parameters.Clear();
+                    for (int i = 0; i < columns.Length; i++) command.Parameters.AddWithValue("$p" + i, row[i]);
+                    command.ExecuteNonQuery();
+                }
+                transaction.Commit();
+            }
         }
 
         /// <summary>SQL condition or ORDER BY list → DataTable.Select expression: alias prefixes

@@ -99,5 +99,14 @@ namespace account
             Assert.AreEqual("사업자등록번호 [0001] 공급가액[10,000,000] [일반] [종이] ", vat["DOMINO_TAX"]);
             Assert.AreEqual("거래처[(주)한빛상사] 공급가액[10,000,000] ", vat["DOMINO_MNGD"]);
         }
+
+        [Test]
+        public void NamesTheSaleAndSalespersonBehindAReceivable()
+        {
+            DataRow 외상매출금 = Helper(null, 첫전표, 둘째전표).하츠1().Rows.Cast<DataRow>().Single();
+
+            Assert.AreEqual("국내매출", 외상매출금["NM_SO"]);
+            Assert.AreEqual("이판매", 외상매출금["NM_KOR"]);
+        }
     }
 }
