@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Linq;
 using Duzon.ERPU;
@@ -14,6 +15,17 @@ namespace account
         {
             if (서버키 != null) D.서버키 = 서버키;
             return new R_FI_DOCU_HELPER("1000", 전표번호.Length > 0 ? 전표번호 : new[] { 첫전표, 둘째전표 });
+        }
+
+        /// <summary>a line of a voucher as the database holds it, to change for one test</summary>
+        static DataRow Line(string 전표, int 행)
+        {
+            return DBHelper.Data.Tables["UP_FI_DOCU_PRINT_NEW"].Select("NO_DOCU = '" + 전표 + "' AND NO_DOLINE = " + 행)[0];
+        }
+
+        static DataRow[] Rows(DataTable table, string 전표)
+        {
+            return table.Select("NO_DOCU = '" + 전표 + "'");
         }
 
         [Test]
@@ -107,6 +119,218 @@ namespace account
 
             Assert.AreEqual("국내매출", 외상매출금["NM_SO"]);
             Assert.AreEqual("이판매", 외상매출금["NM_KOR"]);
+        }
+
+        [Test]
+        public void GivesEachTransferItsOwnDepositAccountOnHaatz4()
+        {
+            Line(첫전표, 1)["CD_ACCT"] = "20100";
+            Line(첫전표, 1)["CD_ACTYPE"] = "40";
+            Line(둘째전표, 3)["CD_ACCT"] = "20100";
+            Line(둘째전표, 3)["CD_ACTYPE"] = "40";
+            DataTable haatz = Helper().하츠4();
+
+            Assert.AreEqual("(주)한빛상사", haatz.Select("NO_DOCU = '" + 첫전표 + "'")[0]["계좌번호"]);
+            Assert.AreEqual("(주)바른유통", haatz.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["계좌번호"]);
+        }
+
+        [Test]
+        public void KeepsTheBankAndDocumentNameTheCodesDoNotGiveUnderSHHDS()
+        {
+            Line(첫전표, 2)["CD_MNG2"] = "A08";
+            Line(첫전표, 2)["NM_MNGD2"] = "국민은행";
+            Line(첫전표, 2)["CD_CARD"] = "1234-5678-9012-3456";
+            Line(둘째전표, 1)["CD_DOCU"] = "99";
+            DataTable docu = Helper("SHHDS").송현();
+
+            Assert.AreEqual("국민은행", docu.Select("NO_DOCU = '" + 첫전표 + "' AND NO_DOLINE = 2")[0]["CD_DEPOSIT"]);
+            Assert.AreEqual("지출결의", docu.Select("NO_DOCU = '" + 둘째전표 + "' AND NO_DOLINE = 1")[0]["NM_DOCU"]);
+        }
+
+        [Test]
+        public void LeavesAnEmptyTradeDateEmptyOnTheCardForm()
+        {
+            Line(둘째전표, 3)["NM_MNGD2"] = null;
+            DataTable card = Helper().callerio_법인카드용();
+
+            Assert.AreEqual("", D.GetString(card.Select("NO_DOCU = '" + 둘째전표 + "' AND NO_DOLINE = 2")[0]["TRADE_DATE"]));
+        }
+
+        [Test]
+        public void SumsEachSplitGroupOfAnAccountApart()
+        {
+            for (int 줄 = 1; 줄 <= 3; 줄++)
+            {
+                Line(둘째전표, 줄)["CD_ACCT"] = "83000";
+                Line(둘째전표, 줄)["YN_BAN"] = "Y";
+                Line(둘째전표, 줄)["BAN_MNG1"] = 줄 < 3 ? "A01" : "A02";
+            }
+            DataTable acct = Helper().AcctSetting2();
+
+            Assert.AreEqual(2, acct.Rows.Count);
+            foreach (DataRow row in acct.Rows) Assert.AreEqual(500000m, D.GetDecimal(row["AM_SUM"]));
+        }
+
+        [Test]
+        public void CopiesTheCreditItemsOfAVoucherWithOneCreditLineOnAerix()
+        {
+            var helper = Helper();
+            helper.DtSourceDocu.Select("NO_DOCU = '" + 둘째전표 + "' AND NO_DOLINE = 3")[0]["B23"] = "20261231";
+            DataTable aerix = helper.에어릭스();
+
+            foreach (DataRow row in aerix.Select("NO_DOCU = '" + 둘째전표 + "'")) Assert.AreEqual("20261231", row["DR_B23"]);
+        }
+
+        [Test]
+        public void KeepsTheFuturesDetailsOfEveryBatchUnderSSFU()
+        {
+            string[] 전표번호 = Enumerable.Range(2, 99).Select(i => "FI20261201" + i.ToString("00000")).Concat(new[] { 첫전표, 둘째전표 }).ToArray();
+            var helper = Helper("SSFU", 전표번호);
+
+            CollectionAssert.AreEqual(new[] { "20261203", "20261204" }, helper.DtFUTURES2.Select("NO_DOCU = '" + 둘째전표 + "'").Select(r => r["TRAN_DATE"]));
+            Assert.AreEqual("김승인", helper.DtFUTURES3.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["CST_NM2"]);
+        }
+
+        [Test]
+        public void TakesTheEvidenceTypeByItsCodeUnderCBS()
+        {
+            Line(둘째전표, 2)["CD_EVIDENCE"] = "1";
+            Line(둘째전표, 2)["TP_EVIDENCE"] = "세금계산서";
+
+            Assert.AreEqual("영수증", Helper("CBS").DtGroup.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["TP_EVIDENCE"]);
+        }
+
+        [Test]
+        public void TitlesTheOrangeVouchersOfAllUnitsAlsoWhenOneHasNoNote()
+        {
+            DataTable docu = DBHelper.Data.Tables["UP_FI_DOCU_PRINT_NEW"].Copy();
+            docu.TableName = "UP_FI_DOCU_PRINT_NEW_ORAN";
+            docu.Columns.Add("DOCU_NO_DOCU", typeof(string));
+            foreach (DataRow row in docu.Rows) row["DOCU_NO_DOCU"] = row["NO_DOCU"];
+            DataTable note = DBHelper.Data.Tables["UP_FI_DOCU_NOTE_PRINT"].Copy();
+            note.TableName = "UP_FI_DOCU_NOTE_PRINT_ORANGE";
+            note.Select("NO_DOCU = '" + 첫전표 + "'")[0].Delete();
+            DBHelper.Data.Tables.Add(docu);
+            DBHelper.Data.Tables.Add(note);
+            string 서버키 = Environment.GetEnvironmentVariable("P_FI_PRINT_SERVER_KEY");
+            Environment.SetEnvironmentVariable("P_FI_PRINT_SERVER_KEY", "ORANGE");
+            DataTable result;
+            try { D.서버키 = "ORANGE"; result = new R_FI_DOCU_HELPER("0", 첫전표, 둘째전표).DtSourceDocu; }
+            finally { Environment.SetEnvironmentVariable("P_FI_PRINT_SERVER_KEY", 서버키); }
+
+            Assert.AreEqual("일 반  전 표", Rows(result, 첫전표)[0]["TITLE"]);
+            Assert.AreEqual("", D.GetString(Rows(result, 첫전표)[0]["NM_DOCU_NOTE"]));
+            StringAssert.StartsWith("12월 복리후생비", D.GetString(Rows(result, 둘째전표)[2]["DTL_NOTE"]));
+        }
+
+        [Test]
+        public void GroupsAccountAndPartnerWithinEachVoucher()
+        {
+            Line(둘째전표, 3)["CD_ACCT"] = "25500";
+            Line(둘째전표, 3)["CD_PARTNER"] = "P0001";
+
+            DataTable grouped = Helper().에스알에스코리아전용("CD_PARTNER");
+
+            Assert.AreEqual(1000000m, grouped.Select("NO_DOCU = '" + 첫전표 + "' AND CD_ACCT = '25500'")[0]["AM_CR"]);
+            Assert.AreEqual(500000m, grouped.Select("NO_DOCU = '" + 둘째전표 + "' AND CD_ACCT = '25500'")[0]["AM_CR"]);
+        }
+
+        [Test]
+        public void DropsEveryBusinessNumberItemAndShiftsTheRestLeft()
+        {
+            DataRow line = Line(첫전표, 1);
+            line["CD_MNG3"] = "A06"; line["NM_MNG3"] = "거래처"; line["NM_MNGD3"] = "(주)바른유통";
+            line["CD_MNG4"] = "C05"; line["NM_MNG4"] = "공급가액"; line["NM_MNGD4"] = "10000000";
+            line["CD_MNG8"] = "B10"; line["NM_MNG8"] = "비고";
+            Line(둘째전표, 3)["CD_MNG8"] = "A06";
+
+            DataTable docu = Helper().KRCC전용DRF();
+
+            DataRow row = docu.Select("NO_DOCU = '" + 첫전표 + "' AND NO_DOLINE = 1")[0];
+            CollectionAssert.AreEqual(new[] { "만기일자", "공급가액", "", "", "", "비고", "", "" }, Enumerable.Range(1, 8).Select(i => D.GetString(row["NM_MNG" + i])));
+            CollectionAssert.AreEqual(new[] { "2027/01/31", "10,000,000", "" }, Enumerable.Range(1, 3).Select(i => D.GetString(row["NM_MNGD" + i])));
+            row = docu.Select("NO_DOCU = '" + 둘째전표 + "' AND NO_DOLINE = 3")[0];
+            CollectionAssert.AreEqual(new[] { "만기일자", "" }, new[] { D.GetString(row["NM_MNG1"]), D.GetString(row["NM_MNG2"]) });
+        }
+
+        [Test]
+        public void GivesAVoucherWithoutAnAccountNoAccountOfTheVoucherBefore()
+        {
+            Line(둘째전표, 3)["NM_PARTBANK"] = Line(둘째전표, 3)["NO_DEPOSIT_2"] = "";
+
+            DataTable docu = Helper("V2").DtSourceDocu;
+
+            Assert.AreEqual("국민은행", Rows(docu, 첫전표)[1]["NM_PARTBANK"]);
+            CollectionAssert.AreEqual(new[] { "", "", "" }, Rows(docu, 둘째전표).Select(r => D.GetString(r["NM_PARTBANK"]) + D.GetString(r["NO_DEPOSIT_2"])));
+        }
+
+        [Test]
+        public void FillsTenApprovalStepsOfALongerApprovalLine()
+        {
+            DBHelper.Data.Tables["MA_CONFIG"].Rows[0]["YN_APPMULTILEVEL"] = "Y";
+            DataTable gw = DBHelper.Data.Tables.Add("UP_FI_GW_PRINT_NEW");
+            foreach (string column in new[] { "CD_COMPANY", "CD_PC", "NO_DOCU", "GW_NM_EMP", "GW_DT_APP", "GW_NM_DEPT" }) gw.Columns.Add(column);
+            gw.Columns.Add("GW_NO_GWSEQ", typeof(int));
+            for (int i = 1; i <= 11; i++)
+                gw.Rows.Add("1000", "1000", 첫전표, "결재자" + i, "20261201", "회계팀", i);
+
+            DataRow row = Rows(Helper().DtSourceDocu, 첫전표)[0];
+
+            Assert.AreEqual("결재자1", row["GW_NM_EMP0"]);
+            Assert.AreEqual("결재자10", row["GW_NM_EMP9"]);
+        }
+
+        [Test]
+        public void TotalsTheWholeVoucherInTheFieldExpenseResolution()
+        {
+            DataTable 현업용 = Helper("EASYBIO").Dt이지바이오지출결의서_현업용;
+
+            Assert.AreEqual(11000000m, Rows(현업용, 첫전표)[0]["AM_DR_SUM"]);
+            CollectionAssert.AreEqual(new[] { 500000m, 500000m }, Rows(현업용, 둘째전표).Select(r => r["AM_DR_SUM"]));
+        }
+
+        [Test]
+        public void DatesEachSalesLineOfCrownWithItsOwnVoucher()
+        {
+            Line(첫전표, 2)["CD_ACCT"] = Line(둘째전표, 1)["CD_ACCT"] = "610100000";
+
+            DataTable crown = Helper("CRW").DtCROWN;
+
+            Assert.AreEqual("20261201", crown.Select("NO_DOCU = '" + 첫전표 + "' AND NO_DOLINE = 99999")[0]["DT_WRITE"]);
+            Assert.AreEqual("20261205", crown.Select("NO_DOCU = '" + 둘째전표 + "' AND NO_DOLINE = 99999")[0]["DT_WRITE"]);
+        }
+
+        [Test]
+        public void GivesEachVoucherItsOwnTaxInvoiceUnderSKTS()
+        {
+            DataTable docu = Helper("SKTS").에스케이텔레시스();
+
+            Assert.AreEqual("1234567890", D.GetString(docu.Select("NO_DOCU = '" + 첫전표 + "'")[0]["TAX_NO_COMPANY"]));
+            Assert.AreEqual("", D.GetString(docu.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["TAX_NO_COMPANY"]));
+        }
+
+        [Test]
+        public void LabelsEachVoucherWithItsOwnTax()
+        {
+            Line(둘째전표, 2)["CD_RELATION"] = "30";
+            DataTable labels = Helper().callerio_세금계산서용();
+
+            Assert.AreEqual(200000m, labels.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["AM_TAX"]);
+            Assert.AreEqual(0m, D.GetDecimal(labels.Select("NO_DOCU = '" + 첫전표 + "'")[0]["AM_TAX"]));
+        }
+
+        [Test]
+        public void ReadsTheBankOfAnAccountGivenWithoutItsNumber()
+        {
+            DataRow line = Line(둘째전표, 1);
+            line["CD_MNG3"] = "C15";
+            line["NM_MNGD3"] = "신한은행";
+            var helper = Helper();
+
+            helper.fenteno_지출결의서();
+            DataRow row = helper.DtSourceDocu.Select("NO_DOCU = '" + 둘째전표 + "' AND NO_DOLINE = 1")[0];
+            Assert.AreEqual("신한은행", row["C15_NM_BANK"]);
+            Assert.AreEqual("", row["C15_NO_DEPOSIT"]);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace account
                 int pass = 1;
                 for(int j = 1; j <= 8;j++)
                 {
-                    if(D.GetString(row["CD_MNG" + j]) == "A06")
+                    while(pass <= 8 && D.GetString(row["CD_MNG" + pass]) == "A06")
                     {
                         pass++;
                     }
@@ -36,7 +36,7 @@ namespace account
                     {
                         row["NM_MNG" + j] = string.Empty;
                         row["NM_MNGD" + j] = string.Empty;
-                        break;
+                        continue;
                     }
 
                     row["NM_MNG" + j] = row["NM_MNG" + pass];
@@ -73,7 +73,7 @@ namespace account
                     string query2 = "CD_ACCT = '" + D.GetString(row2["CD_ACCT"]) + "'" +
                         " AND ISNULL(" + str그룹 + ",'') = '" + D.GetString(row2[str그룹]) + "'";
 
-                    DataTable dtData = new DataView(dtSourceDocu, query2, "NO_DOCU, CD_ACCT, " + str그룹 + ", NO_DOLINE", DataViewRowState.CurrentRows).ToTable();
+                    DataTable dtData = new DataView(dtTemp, query2, "NO_DOCU, CD_ACCT, " + str그룹 + ", NO_DOLINE", DataViewRowState.CurrentRows).ToTable();
 
                     if (dtData.Rows.Count < 1)
                         continue;

@@ -160,7 +160,7 @@ namespace account
                 string filter = "NO_DOCU = '" + dr["NO_DOCU"] + "' AND TP_DRCR = '" + dr["TP_DRCR"] + "' AND CD_ACCT = '" + dr["CD_ACCT"] + "' AND ISNULL(CD_MNGD1,'') = '" + D.GetString(dr["CD_MNGD1"]) + "'";
                 dr["AM_DR"] = dtSourceDocu.Compute("SUM(AM_DR)", filter);
                 dr["AM_CR"] = dtSourceDocu.Compute("SUM(AM_CR)", filter);
-                dr["DT_WRITE"] = D.GetString(dtSourceDocu.Rows[0]["DT_WRITE"]);
+                dr["DT_WRITE"] = D.GetString(dtSourceDocu.Compute("MIN(DT_WRITE)", filter));
 
                 object dorw = dtSourceDocu.Compute("MIN(NO_DOLINE)", filter);
                 var drNote = dtSourceDocu.Rows.Find(new object[] { dr["NO_DOCU"], dorw });

@@ -292,9 +292,9 @@ namespace account
 
                 priceSum = D.GetDecimal(dtSourceDocu.Compute("SUM(AM_DR)"
                               , "NO_DOCU = '" + D.GetString(drDocuNo["NO_DOCU"])
-                              + "' AND CD_RELATION = '30' ")) - D.GetDecimal(dtSourceDocu.Compute("SUM(AM_CR)"
+                              + "' ")) - D.GetDecimal(dtSourceDocu.Compute("SUM(AM_CR)"
                               , "NO_DOCU = '" + D.GetString(drDocuNo["NO_DOCU"])
-                              + "' AND CD_RELATION = '30' AND CD_ACTYPE = '72' "));
+                              + "' AND CD_ACTYPE = '72' "));
 
                 string payableDay = string.Empty;     //지정지급일
                 string corpName = string.Empty;       //거래처명

@@ -14,7 +14,7 @@ namespace account
         internal DataTable callerio_세금계산서용()
         {
             DataTable dt0 = new DataView(dtSourceDocu, "TP_DRCR='1'", string.Empty, DataViewRowState.CurrentRows).ToTable();
-            DataRow[] dr1 = dtSourceDocu.Select("TP_DRCR='1' AND CD_RELATION = '30'");
+            DataRow[] dr1 = null;
 
             //추가 컬럼 설정
             dt0.Columns.Add("D34", typeof(string));
@@ -32,6 +32,7 @@ namespace account
             {
                 AM_AMT_SUM = D.GetDecimal(dt0.Compute("SUM(AM_AMT)", "NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'"));
                 dr2 = dtSourceDocu.Select("TP_DRCR = '2' AND NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'");
+                dr1 = dtSourceDocu.Select("TP_DRCR = '1' AND CD_RELATION = '30' AND NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'");
 
                 //H, D부서 가지고 온다.(임시)
                 for (int i = 1; i < 9; i++)
@@ -103,7 +104,7 @@ namespace account
         internal DataTable callerio_세금계산서용2()
         {
             DataTable dt0 = new DataView(dtSourceDocu, "TP_DRCR='1'", string.Empty, DataViewRowState.CurrentRows).ToTable();
-            DataRow[] dr1 = dtSourceDocu.Select("TP_DRCR='1' AND CD_RELATION = '30'");
+            DataRow[] dr1 = null;
 
             //추가 컬럼 설정
             dt0.Columns.Add("D34", typeof(string));
@@ -141,6 +142,7 @@ namespace account
 
                 AM_AMT_SUM = D.GetDecimal(dt0.Compute("SUM(AM_AMT)", "NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'"));
                 dr2 = dtSourceDocu.Select("TP_DRCR = '2' AND NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'");
+                dr1 = dtSourceDocu.Select("TP_DRCR = '1' AND CD_RELATION = '30' AND NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'");
 
                 //H, D부서 가지고 온다.(임시)
                 for (int i = 1; i < 9; i++)
@@ -221,7 +223,7 @@ namespace account
         internal DataTable callerio_세금계산서용3()
         {
             DataTable dt0 = new DataView(dtSourceDocu, "TP_DRCR='1'", string.Empty, DataViewRowState.CurrentRows).ToTable();
-            DataRow[] dr1 = dtSourceDocu.Select("TP_DRCR='1' AND CD_RELATION = '30'");
+            DataRow[] dr1 = null;
 
             //추가 컬럼 설정
             dt0.Columns.Add("D34", typeof(string));
@@ -246,6 +248,7 @@ namespace account
                 AM_JSUM = D.GetDecimal(dt0.Compute("MAX(AM_JSUM)", "NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'"));
                 
                 dr2 = dtSourceDocu.Select("TP_DRCR = '2' AND NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'");
+                dr1 = dtSourceDocu.Select("TP_DRCR = '1' AND CD_RELATION = '30' AND NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'");
 
                 //H, D부서 가지고 온다.(임시)
                 for (int i = 1; i < 9; i++)
@@ -358,7 +361,7 @@ namespace account
                 {
                     string[] bankInfo = dr["C15"].ToString().Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                     dr["C15_NM_BANK"] = bankInfo[0];
-                    dr["C15_NO_DEPOSIT"] = bankInfo[1];
+                    dr["C15_NO_DEPOSIT"] = bankInfo.Length > 1 ? bankInfo[1] : "";
                 }
                 else
                 {
@@ -665,7 +668,7 @@ namespace account
 
 				foreach(DataRow dr in dtSourceDocu.Rows)
 				{
-					foreach(DataRow dr2 in dtSourceTax.Rows)
+					foreach(DataRow dr2 in dtSourceTax.Select("NO_DOCU = '" + D.GetString(dr["NO_DOCU"]) + "'"))
 					{
 						if(dc.ColumnName=="NO_DOCU")
 							continue;

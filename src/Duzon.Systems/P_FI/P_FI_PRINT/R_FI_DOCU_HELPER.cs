@@ -106,7 +106,7 @@ namespace account
                             {
                                 fi = D.GetString(dr["NM_CD_MNGD" + s]).IndexOf("(");
 
-                                bank_code = D.GetString(dr["NM_CD_MNGD" + s]).ToString().Substring(0, fi);
+                                bank_code = fi < 0 ? D.GetString(dr["NM_CD_MNGD" + s]) : D.GetString(dr["NM_CD_MNGD" + s]).ToString().Substring(0, fi);
                             }
                             break;
                     }
@@ -141,7 +141,7 @@ namespace account
                 }
                 string sql1 = @"SELECT CD_FLAG1 FROM MA_CODEDTL WHERE CD_COMPANY = '" + Duzon.ERPU.MA.Login.회사코드.Replace("'", "''") + "' AND CD_FIELD  = 'FI_J000002' AND CD_SYSDEF = '" + dr["CD_DOCU"].ToString().Replace("'", "''") + "'";
                 cmdscalar = Duzon.ERPU.DBHelper.ExecuteScalar(sql1);
-                dr["NM_DOCU"] = cmdscalar.ToString();
+                if (cmdscalar != null) dr["NM_DOCU"] = cmdscalar.ToString();
                 #endregion
 
                 #region 적요+외환거래정보 필드에 셋팅
@@ -280,7 +280,8 @@ namespace account
                         switch (D.GetString(row[0]["CD_MNG" + s]))
                         {
                             case "B21":
-                                dr["TRADE_DATE"] = D.GetString(row[0]["NM_MNGD" + s]).ToString().Substring(5, 2) + "." + D.GetString(row[0]["NM_MNGD" + s]).ToString().Substring(8, 2);
+                                if (D.GetString(row[0]["NM_MNGD" + s]).Length > 9)
+                                    dr["TRADE_DATE"] = D.GetString(row[0]["NM_MNGD" + s]).ToString().Substring(5, 2) + "." + D.GetString(row[0]["NM_MNGD" + s]).ToString().Substring(8, 2);
                                 break;
                             case "B22":
                                 dr["B22"] = D.GetString(row[0]["NM_MNGD" + s]).ToString();

@@ -397,9 +397,9 @@ namespace account
                     string sql3 = "SELECT NO_DOCU FROM FI_DOCU WHERE NO_DOCU IN(" + Insert_Data + ") AND CD_PC = '" + EscapeSqlLiteral(cd_pc) + "' AND CD_COMPANY = '" + EscapeSqlLiteral(Global.MainFrame.LoginInfo.CompanyCode) + "' GROUP BY NO_DOCU";
                     DataTable tmp_dtDT_SOURCE = DBHelper.GetDataTable(sql3);
 
-                    if (dtFUTURES2 == null && ds_Futures.Tables[1] != null)
+                    if (ds_Futures.Tables[1] != null)
                     {
-                        dtFUTURES2 = ds_Futures.Tables[1].Clone();
+                        if (dtFUTURES2 == null) dtFUTURES2 = ds_Futures.Tables[1].Clone();
                         int i = 0;
                         foreach (DataRow item in tmp_dtDT_SOURCE.Rows)
                         {
@@ -441,18 +441,21 @@ namespace account
                         dtFUTURES2.AcceptChanges();
                     }
 
-                    if (dtFUTURES3 == null && ds_Futures.Tables[2] != null)
+                    if (ds_Futures.Tables[2] != null)
                     {
-                        dtFUTURES3 = new DataTable();
-                        dtFUTURES3.Columns.Add("NO_DOCU", typeof(string));
-                        dtFUTURES3.Columns.Add("NO_EMP1", typeof(string));
-                        dtFUTURES3.Columns.Add("CST_NM1", typeof(string));
-                        dtFUTURES3.Columns.Add("AMNT11", typeof(decimal));
+                        if (dtFUTURES3 == null)
+                        {
+                            dtFUTURES3 = new DataTable();
+                            dtFUTURES3.Columns.Add("NO_DOCU", typeof(string));
+                            dtFUTURES3.Columns.Add("NO_EMP1", typeof(string));
+                            dtFUTURES3.Columns.Add("CST_NM1", typeof(string));
+                            dtFUTURES3.Columns.Add("AMNT11", typeof(decimal));
 
-                        dtFUTURES3.Columns.Add("NO_DOCU2", typeof(string));
-                        dtFUTURES3.Columns.Add("NO_EMP2", typeof(string));
-                        dtFUTURES3.Columns.Add("CST_NM2", typeof(string));
-                        dtFUTURES3.Columns.Add("AMNT12", typeof(decimal));
+                            dtFUTURES3.Columns.Add("NO_DOCU2", typeof(string));
+                            dtFUTURES3.Columns.Add("NO_EMP2", typeof(string));
+                            dtFUTURES3.Columns.Add("CST_NM2", typeof(string));
+                            dtFUTURES3.Columns.Add("AMNT12", typeof(decimal));
+                        }
 
                         DataTable dtFUTURES5 = ds_Futures.Tables[2];
                         foreach (DataRow item in tmp_dtDT_SOURCE.Rows)

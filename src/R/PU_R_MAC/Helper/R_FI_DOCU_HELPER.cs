@@ -299,11 +299,11 @@ namespace account
 					if (cd_evidence < D.GetDecimal(d["CD_EVIDENCE"]))
 						dr["TP_EVIDENCE"] = d["TP_EVIDENCE"];
 					cd_cc = D.GetDecimal(d["CD_CC"]);
-					cd_evidence = D.GetDecimal(d["TP_EVIDENCE"]);
+					cd_evidence = D.GetDecimal(d["CD_EVIDENCE"]);
 				}
 
 				if (dtGARNOVO == null)
-					return;
+					continue;
 				
 				DataRow[] cbss = dtGARNOVO.Select(filter);
 				DataRow[] taxs = dtSourceTax.Select(filter);

@@ -222,10 +222,8 @@ namespace account
                 {
                     DataRow[] rowNote = dtNote.Select("DOCU_NO_DOCU = '" + D.GetString(r["DOCU_NO_DOCU"]) + "'");
 
-                    if (rowNote == null || rowNote.Length == 0)
-                        return;
-
-                    r["NM_DOCU_NOTE"] = rowNote[0]["NM_DOCU_NOTE"];
+                    if (rowNote != null && rowNote.Length > 0)
+                        r["NM_DOCU_NOTE"] = rowNote[0]["NM_DOCU_NOTE"];
                 }
                 else
                     _M.MergeNote(DtSourceDocu, DtNote, r);

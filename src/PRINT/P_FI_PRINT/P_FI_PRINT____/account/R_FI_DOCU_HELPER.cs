@@ -110,7 +110,7 @@ namespace account
             {
                 DataRow[] rows = retDt.Select("NO_DOCU = '" + row["NO_DOCU"] + "' AND TP_DRCR = '2' ","NO_DOLINE");
 
-                if (rows.Length > 1)
+                if (rows.Length > 0)
                 {
                     row["DR_B23"] = rows[0]["B23"];
                     row["DR_C28"] = rows[0]["C28"];
@@ -347,6 +347,7 @@ namespace account
         {
             //대표계정 뽑기
             DataTable dt = this.DataSchema();
+            dt.Columns.Add("BAN_MNG1", typeof(string));
             DataView SourceView = this.dtSourceDocu.DefaultView;
             DataTable retDt = SourceView.ToTable(true, new string[] { "NO_DOCU", "CD_ACCT", "YN_BAN", "BAN_MNG1"});
             if (this.dtSourceDocu.Rows.Count == retDt.Rows.Count) return dt.Clone();
@@ -431,8 +432,8 @@ namespace account
                                 newrow["NM_CD_MNGD" + i.ToString()] = work["NM_CD_MNGD" + i.ToString()];
                             }
 
-                            newrow["AM_SUM"] = D.GetDecimal(this.dtSourceDocu.Compute("SUM(AM_DR)", "CD_ACCT = '" + row["CD_ACCT"].ToString() + "' AND NO_DOCU = '" + row["NO_DOCU"].ToString() + "'"))
-                                 + D.GetDecimal(this.dtSourceDocu.Compute("SUM(AM_CR)", "CD_ACCT = '" + row["CD_ACCT"].ToString() + "' AND NO_DOCU = '" + row["NO_DOCU"].ToString() + "'"));
+                            newrow["AM_SUM"] = D.GetDecimal(this.dtSourceDocu.Compute("SUM(AM_DR)", "CD_ACCT = '" + row["CD_ACCT"].ToString() + "' AND NO_DOCU = '" + row["NO_DOCU"].ToString() + "' AND BAN_MNG1 = '" + row["BAN_MNG1"].ToString() + "'"))
+                                 + D.GetDecimal(this.dtSourceDocu.Compute("SUM(AM_CR)", "CD_ACCT = '" + row["CD_ACCT"].ToString() + "' AND NO_DOCU = '" + row["NO_DOCU"].ToString() + "' AND BAN_MNG1 = '" + row["BAN_MNG1"].ToString() + "'"));
 
                             newrow["LN_PARTNER"] = work["LN_PARTNER"];
                             newrow["A03"] = work["A03"];

@@ -64,7 +64,7 @@ namespace account
 
                     if (dr != null && dr.Length != 0)
                     {
-                        for (int i = 0; i < dr.Length; i++)
+                        for (int i = 0; i < dr.Length && i < 10; i++)
                         {
                             row["GW_NM_EMP" + i] = dr[i]["GW_NM_EMP"];
                             row["GW_DT_APP" + i] = dr[i]["GW_DT_APP"];

@@ -142,6 +142,7 @@ namespace account
             if (!dt.Columns.Contains("결재방법")) dt.Columns.Add("결재방법", Type.GetType("System.String"));
             if (!dt.Columns.Contains("회계일자")) dt.Columns.Add("회계일자", Type.GetType("System.String"));
             if (!dt.Columns.Contains("기준방법")) dt.Columns.Add("기준방법", Type.GetType("System.String"));
+            if (!dt.Columns.Contains("계좌번호")) dt.Columns.Add("계좌번호", Type.GetType("System.String"));
             if (!dt.Columns.Contains("NO")) dt.Columns.Add("NO", Type.GetType("System.String"));
 
             foreach (DataRow row in dt.Rows)
@@ -152,7 +153,7 @@ namespace account
                 if (D.GetString(row["CD_ACTYPE"]) == "40")
                 {
                     nm_actype = "계좌이체";
-                    no_account = D.GetString(dt.Rows[0]["NM_DEPOSIT"]);
+                    no_account = D.GetString(row["NM_DEPOSIT"]);
                 }
                 row["결재방법"] = nm_actype;
                 row["회계일자"] = dt_acct.Substring(0, 4) + "-" + dt_acct.Substring(4, 2) + "-" + dt_acct.Substring(6, 2);

@@ -208,6 +208,7 @@ namespace account
 			foreach (DataRow dr in this.DtSourceDocu.Rows)
 			{
 				Pk_NO_DOCU = D.GetString(dr["NO_DOCU"]);
+				pk_NM_PARTBANK = pk_NO_DEPOSIT_2 = string.Empty;
 				findRow = this.DtSourceDocu.Select("NO_DOCU = '" + Pk_NO_DOCU + "'");
 
 				foreach (DataRow dr2 in findRow)
