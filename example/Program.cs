@@ -17,7 +17,7 @@ namespace account
 
         static int Main(string[] args)
         {
-            if (args.Length < 2) { Console.Error.WriteLine(Usage); return 2; }
+            if (args.Length < 3) { Console.Error.WriteLine(Usage); return 2; }
             string here = AppDomain.CurrentDomain.BaseDirectory;
             Default("P_FI_PRINT_FORMS", Path.Combine(here, "forms"));
             Default("P_FI_PRINT_DB", Path.Combine(here, "data", "db.xml"));
@@ -27,14 +27,17 @@ namespace account
             switch (args[0])
             {
                 case "R_FI_TAXINOUT":
+                    if (args.Length < 9) goto default;
                     print = new R_FI_TAXINOUT((R_FI_TAXINOUT.양식)Enum.Parse(typeof(R_FI_TAXINOUT.양식), args[2]),
                         (R_FI_TAXINOUT.기간)Enum.Parse(typeof(R_FI_TAXINOUT.기간), args[3]), args[4], args[5], args[6], args[7], ReadTable(args[8]));
                     break;
                 case "R_FI_STANDARD":
+                    if (args.Length < 5) goto default;
                     var standard = new R_FI_STANDARD(args[2], args[3] == "Y", args[4] == "Y");
                     if (args.Length > 5)
                         standard.NoSheetData = new Dictionary<string, object> { { args[1].ToUpper(), ReadTable(args[5]) } };
                     string[][] map = args.Skip(6).Select(a => a.Split(new[] { '=' }, 2)).ToArray();
+                    if (map.Any(m => m.Length < 2)) goto default;
                     if (map.Length > 0)
                         standard.DataMap = new SetDataMap(map.Select(m => m[0]).ToArray(), map.Select(m => m[1]).ToArray());
                     print = standard;

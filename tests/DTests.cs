@@ -14,6 +14,8 @@ namespace account
         [TestCase("120005", "일십이만오원정")]
         [TestCase("100000000", "일억원정")]
         [TestCase("1000010000", "일십억일만원정")]
+        [TestCase("100001000", "일억일천원정")]
+        [TestCase("1000010000000", "일조일천만원정")]
         [TestCase("999999999999999", "구백구십구조구천구백구십구억구천구백구십구만구천구백구십구원정")]
         [TestCase("1000000000000000", "")]
         public void HangulAmounts(string amount, string hangul)
@@ -26,6 +28,7 @@ namespace account
         [TestCase("10000", "壹萬")]
         [TestCase("120005", "壹拾貳萬五")]
         [TestCase("300000000", "參億")]
+        [TestCase("100001000", "壹億壹阡")]
         [TestCase("1000000000000000", "")]
         public void HanjaAmounts(string amount, string hanja)
         {

@@ -82,6 +82,20 @@ namespace account
         }
 
         [Test]
+        public void MergesTheEvidenceOfTheLinesThatHaveIt()
+        {
+            DBHelper.Data.Tables["FI_EPDOCU"].Rows.RemoveAt(0);
+            var print = new R_FI_DOCU("1000", 첫전표, 둘째전표);
+            string output = Run.Print(print, "R_FI_DOCU_010_P1_KCIE.RDF", out _);
+
+            string[] lines = output.Split('\n').Where(l => l.StartsWith("  1000 | 1000 | 본사 | " + 둘째전표)).ToArray();
+            Assert.AreEqual(2, lines.Length);
+            StringAssert.DoesNotContain("EP20261205", lines[0]);
+            StringAssert.EndsWith("| EP2026120500002 | 4 | 영수증", lines[1].TrimEnd('\r'));
+            Assert.IsTrue(print.IsPrintSucceed);
+        }
+
+        [Test]
         public void PrintsTheDaejooTableOnItsForm()
         {
             var print = new R_FI_DOCU("1000", 첫전표, 둘째전표);

@@ -332,5 +332,18 @@ namespace account
             Assert.AreEqual("신한은행", row["C15_NM_BANK"]);
             Assert.AreEqual("", row["C15_NO_DEPOSIT"]);
         }
+
+        [Test]
+        public void FormatsPeriodItemsAndLeavesShortOnesAsTheyAre()
+        {
+            foreach (DataRow row in Rows(DBHelper.Data.Tables["UP_FI_DOCU_PRINT_NEW"], 둘째전표))
+            {
+                row["CD_MNG1"] = "C02";
+                row["NM_MNGD1"] = D.GetString(row["NO_DOLINE"]) == "1" ? "20261201~20261231" : "20261201";
+            }
+            DataTable dt = Helper(null, 둘째전표).taldevo();
+
+            CollectionAssert.AreEqual(new[] { "2026/12/01~2026/12/31", "20261201", "20261201" }, dt.Select("", "NO_DOLINE").Select(r => D.GetString(r["NM_MNGD1"])));
+        }
     }
 }

@@ -258,8 +258,11 @@ namespace account
                     _M.GetMYTotal_ELTERA(rowar, ref 금월출장, ref 금년출장);
                 }
 
-                if (D.GetString(row["CD_UMNG5"]) == "1") row["CNT_NEWON"] = D.GetDecimal(row["DEC_LEASE"]);
-                else row["CNT_CHULJANG"] = D.GetDecimal(row["DEC_LEASE"]);
+                if (D.GetString(row["SORT_GUBUN"]) != "2")
+                {
+                    if (D.GetString(row["CD_UMNG5"]) == "1") row["CNT_NEWON"] = D.GetDecimal(row["DEC_LEASE"]);
+                    else row["CNT_CHULJANG"] = D.GetDecimal(row["DEC_LEASE"]);
+                }
 
                 row["NM_DEPT"] = "[ " + D.GetString(row["NM_DEPT"]) + " ]";
                 row["CNT_DTOTAL"] = dic1[D.GetString(row["NO_DOCU"])][0];
@@ -610,7 +613,7 @@ namespace account
 
             foreach (string col in cols3.ToArray())
             {
-                if (col == "AM_DR" || col == "AM_DR" || col == "DR_AM_DR" || col == "CR_AM_CR") dttemp2.Columns.Add(col, typeof(decimal));
+                if (col == "AM_CR" || col == "AM_DR" || col == "DR_AM_DR" || col == "CR_AM_CR") dttemp2.Columns.Add(col, typeof(decimal));
                 else dttemp2.Columns.Add(col, typeof(string));
             }
 

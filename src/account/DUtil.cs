@@ -227,11 +227,11 @@ namespace account
     
 				if (hg1 > 5) 
 				{	// 뒤에서 5번째 자리가 0이 아닌 경우   e.g.) 일십만 원
-					if (decimal.Parse(mAmt.Substring(hg1 - 5,2)) < 10) ValidNum5 = true;
+					if (decimal.Parse(mAmt.Substring(hg1 - 5,2)) < 10 && (hg1 < 9 || decimal.Parse(mAmt.Substring(hg1 - 8,3)) > 0)) ValidNum5 = true;
 				}
 				if (hg1 > 9) 
 				{	// 뒤에서 9번째 자리가 0이 아닌 경우   e.g.) 일십억 원
-					if (decimal.Parse(mAmt.Substring(hg1 - 9,2)) < 10) ValidNum6 = true;
+					if (decimal.Parse(mAmt.Substring(hg1 - 9,2)) < 10 && (hg1 < 13 || decimal.Parse(mAmt.Substring(hg1 - 12,3)) > 0)) ValidNum6 = true;
 				}
 				if (hg1 > 13) 
 				{	// 뒤에서 13번째 자리가 0이 아닌 경우
@@ -349,11 +349,11 @@ namespace account
     
 				if (hg1 > 5) 
 				{	// 뒤에서 5번째 자리가 0이 아닌 경우   e.g.) 일십만 원
-					if (decimal.Parse(mAmt.Substring(hg1 - 5,2)) < 10) ValidNum5 = true;
+					if (decimal.Parse(mAmt.Substring(hg1 - 5,2)) < 10 && (hg1 < 9 || decimal.Parse(mAmt.Substring(hg1 - 8,3)) > 0)) ValidNum5 = true;
 				}
 				if (hg1 > 9) 
 				{	// 뒤에서 9번째 자리가 0이 아닌 경우   e.g.) 일십억 원
-					if (decimal.Parse(mAmt.Substring(hg1 - 9,2)) < 10) ValidNum6 = true;
+					if (decimal.Parse(mAmt.Substring(hg1 - 9,2)) < 10 && (hg1 < 13 || decimal.Parse(mAmt.Substring(hg1 - 12,3)) > 0)) ValidNum6 = true;
 				}
 				if (hg1 > 13) 
 				{	// 뒤에서 13번째 자리가 0이 아닌 경우

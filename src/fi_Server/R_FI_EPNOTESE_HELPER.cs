@@ -577,7 +577,7 @@ namespace account
             DataTable dt = new DataTable();
             foreach (string s in colList.ToArray())
             {
-                if (s == "AM_DR" || s == "AM_DR" 
+                if (s == "AM_CR" || s == "AM_DR" 
                  || s == "DR_AM_DR" || s == "CR_AM_CR")
                     dt.Columns.Add(s, typeof(decimal));
                 else
@@ -743,7 +743,7 @@ namespace account
                 _M.MegerTax(dtTCHPEpnote, helper.DtSourceTax, dtTCHPEpnote.Rows[i]);
                 if (D.GetString(dtTCHPEpnote.Rows[i]["CD_RELATION"]) == "30" || D.GetString(dtTCHPEpnote.Rows[i]["CD_RELATION"]) == "31")
                 {
-                    if (dtTCHPEpnote.Rows[i]["CD_MNG"] == dtTCHPEpnote.Rows[i]["NO_TAX"])
+                    if (D.GetString(dtTCHPEpnote.Rows[i]["CD_MNG"]) == D.GetString(dtTCHPEpnote.Rows[i]["NO_TAX"]))
                     {
                         // 세금 금액
                         dtTCHPEpnote.Rows[i]["AM_DR"] = dtTCHPEpnote.Rows[i]["TAX_AM_TAXSTD"];

@@ -283,6 +283,7 @@ namespace account
                         {
                             temp = temp.Substring(0, 8) + temp.Substring(9, 8);
                         }
+                        if (temp.Length < 16) continue;
                         string year1 = temp.Substring(0, 4);
                         string mon1 = temp.Substring(4, 2);
                         string day1 = temp.Substring(6, 2);

@@ -545,7 +545,7 @@ namespace account {
                 ret += data + 구분자;
             }
             if (ret.Length > 0)
-                ret = ret.Substring(0, ret.Length - 1);
+                ret = ret.Substring(0, ret.Length - 구분자.Length);
             return ret;
         }
         internal string[] GetDataSplit(string val, string 구분자)
@@ -739,8 +739,8 @@ namespace account {
 
                 DataRow[] drs = dtEpdocu.Select(tmp);
 
-                if (drs == null)
-                    return;
+                if (drs == null || drs.Length == 0)
+                    continue;
 
                 if (drs.Length > 1)
                     throw new Exception("부가세코드가 중복되었습니다.");
@@ -1335,7 +1335,7 @@ namespace account {
         /// <returns></returns>
         internal string GetFromated금액(object val)
         {
-            return D.GetDecimal(val) == 0 ? "0" : string.Format("{0:#,###}", val);
+            return D.GetDecimal(val) == 0 ? "0" : string.Format("{0:#,###}", D.GetDecimal(val));
         }
         #endregion
 

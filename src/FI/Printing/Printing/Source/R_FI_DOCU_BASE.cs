@@ -162,7 +162,7 @@ namespace account
             // 설정값
             System.Data.DataTable dtEnv = DBHelper.GetDataTable("SELECT CD_ENV FROM MA_ENVD WHERE CD_COMPANY = '" + D.GetString(Login.회사코드).Replace("'", "''") + "' AND TP_ENV = 'YN_DOCURPTHS'");
 
-            if (D.GetString(dtEnv.Rows[0]["CD_ENV"]) == "N") return false;
+            if (dtEnv.Rows.Count > 0 && D.GetString(dtEnv.Rows[0]["CD_ENV"]) == "N") return false;
 
             if (_전표번호들 == null || _전표번호들.Length == 0) return false;
                         

@@ -80,7 +80,7 @@ namespace account
 			if (this._NoSheetData == null && this._SheetData == null)
 				throw new System.Exception("출력할수 있는 테이블이나 뷰가 설정되지 않았습니다");
 
-			if (this._NoSheetData != null && !this._NoSheetData.ContainsKey(PrintFile) && this._SheetData != null && !this._SheetData.ContainsKey(PrintFile))
+			if ((this._NoSheetData == null || !this._NoSheetData.ContainsKey(PrintFile)) && (this._SheetData == null || !this._SheetData.ContainsKey(PrintFile)))
 				throw new System.Exception("출력물 파일명이 정확하지 않습니다");
 
 			string[] checkfile = (PrintFile).Split('.');
@@ -209,7 +209,7 @@ namespace account
                     }
                 }
 
-                dt_return.PrimaryKey = adc_arr;
+                dt_return.PrimaryKey = System.Array.ConvertAll(adc_arr, dc => dt_return.Columns[dc.ColumnName]);
                 dt_return.Merge(adt_arr[i], false, MissingSchemaAction.Add);
             }
 
