@@ -284,7 +284,7 @@ namespace account
                         dr["NM_MNGD" + i.ToString()] = string.Concat(D.GetString(dr["NM_MNGD" + i.ToString()]).Substring(0, 4), "/", D.GetString(dr["NM_MNGD" + i.ToString()]).Substring(4, 2), "/", D.GetString(dr["NM_MNGD" + i.ToString()]).Substring(6, 2));
                     }
                     else if (D.GetString(dr["TP_MNGFORM" + i.ToString()]) == "2")
-                        dr["NM_MNGD" + i.ToString()] = string.Format("{0:###,###,###}", D.GetString(dr["NM_MNGD" + i.ToString()]));
+                        dr["NM_MNGD" + i.ToString()] = string.Format("{0:###,###,###}", D.GetDecimal(dr["NM_MNGD" + i.ToString()]));
                 }
             }
         }

@@ -61,7 +61,7 @@ namespace account
             // 레이아웃
             foreach (string name in arlColList.ToArray())
             {
-                if (name == "DR_AM_DR" || name == "CR_AM_CR" || name == "CNT")
+                if (name == "DR_AM_DR" || name == "CR_AM_CR" || name == "COUNT")
                     this.dtDRADAREL.Columns.Add(name, typeof(System.Decimal));
                 else
                     this.dtDRADAREL.Columns.Add(name, typeof(string));

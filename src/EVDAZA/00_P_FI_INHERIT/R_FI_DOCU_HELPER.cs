@@ -67,7 +67,7 @@ namespace account
             List<object> lsMultiEBDocu = new List<object>();
             foreach (DataRow item in DtSourceDocu.Rows)
             {
-                if(D.GetString(item["NO_MODULE"])=="EB")
+                if(DtSourceDocu.Select("NO_DOCU = '" + D.GetString(item["NO_DOCU"]) + "' AND NO_MODULE = 'EB'").Length > 0)
                 {
                     if (!lsMultiEBDocu.Contains(item["NO_DOCU"]))
                         lsMultiEBDocu.Add(item["NO_DOCU"]);

@@ -85,7 +85,7 @@ namespace account
 
                 if (drs.Length < 1) continue;
 
-                for (int i = 0; i < dt.Rows.Count - 1 ; i++)
+                for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     if (D.GetString(dt.Rows[i]["CD_ACGRP"]).Substring(0,2) == "55" && D.GetString(dt.Rows[i]["TP_DRCR"]) == "1")
                     {
@@ -97,7 +97,7 @@ namespace account
                                 row[col.ColumnName] = dt.Rows[i][col.ColumnName];
                         }
                         //차변라인중 원천세 정보확보
-                        if (D.GetString(dt.Rows[i + 1]["CD_RELATION"]) == "30")
+                        if (i < dt.Rows.Count - 1 && D.GetString(dt.Rows[i + 1]["CD_RELATION"]) == "30")
                         {
                             row["AM_TAXVAT"] = dt.Rows[i + 1]["AM_DR"];
                             row["NM_TAX"] = dt.Rows[i + 1]["NM_TAX"];
@@ -391,7 +391,7 @@ namespace account
                     string strFilter2 = strFilter + " AND CD_ACCT = '" + D.GetString(drCD_ACCT["CD_ACCT"]) + "'";
                     DataRow[] drs2 = dtReturn.Select(strFilter2);
                     if (drs2.Length % iMaxLine < 0) continue;
-                    iTotalCnt = iTotalCnt + (drs2.Length / iMaxLine);
+                    iTotalCnt = iTotalCnt + ((drs2.Length - 1) / iMaxLine);
                 }
 
                 foreach (DataRow drCD_ACCT in dtCD_ACCT.Rows)

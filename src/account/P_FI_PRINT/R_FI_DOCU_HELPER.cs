@@ -188,6 +188,10 @@ namespace account
                     NO_COMPANY_Third = D.GetString(row["NO_COMPANY"]).Substring(3, 2);
                     NO_COMPANY_First = D.GetString(row["NO_COMPANY"]).Substring(5, 5);
                 }
+                else
+                {
+                    NO_COMPANY_Second = NO_COMPANY_Third = NO_COMPANY_First = string.Empty;
+                }
 
                 if (No_Docu == NO_DOCU)
                 {

@@ -23,7 +23,7 @@ namespace account
             dt0.Columns.Add("AM_TAX", typeof(decimal));
             dt0.Columns.Add("ADS", typeof(string));
             dt0.Columns.Add("NO_ACCSEQ", typeof(decimal));
-            dt0.Columns.Add("DT_ACCT2", typeof(decimal));
+            dt0.Columns.Add("DT_ACCT2", typeof(string));
 
             decimal AM_AMT_SUM = 0;
             DataRow[] dr2 = null;
@@ -113,7 +113,7 @@ namespace account
             dt0.Columns.Add("AM_TAX", typeof(decimal));
             dt0.Columns.Add("ADS", typeof(string));
             dt0.Columns.Add("NO_ACCSEQ", typeof(decimal));
-            dt0.Columns.Add("DT_ACCT2", typeof(decimal));
+            dt0.Columns.Add("DT_ACCT2", typeof(string));
             dt0.Columns.Add("AM_ACTJAN", typeof(decimal));
 
 
@@ -232,7 +232,7 @@ namespace account
             dt0.Columns.Add("AM_TAX", typeof(decimal));
             dt0.Columns.Add("ADS", typeof(string));
             dt0.Columns.Add("NO_ACCSEQ", typeof(decimal));
-            dt0.Columns.Add("DT_ACCT2", typeof(decimal));
+            dt0.Columns.Add("DT_ACCT2", typeof(string));
             dt0.Columns.Add("AM_ACTJAN", typeof(decimal));
 
             dt0.Columns.Add("AM_JSUM_COPY", typeof(decimal));

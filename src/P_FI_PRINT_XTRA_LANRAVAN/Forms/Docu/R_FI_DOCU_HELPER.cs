@@ -521,6 +521,7 @@ namespace account
 
                     if (userIn.Length > 0)
                         userIn = userIn.Remove(userIn.Length - 1);
+                    else break;
 
                     DataTable dt = DBHelper.GetDataTable("SELECT * FROM MA_USER WHERE NO_EMP IN(" + userIn +
                             ") AND CD_COMPANY = '" + EscapeSqlLiteral(Global.MainFrame.LoginInfo.CompanyCode) + "'");

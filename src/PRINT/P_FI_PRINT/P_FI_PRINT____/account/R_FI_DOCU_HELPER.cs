@@ -220,7 +220,7 @@ namespace account
                 if (D.GetString(row["YN_BAN"]) == "Y")
                 {
                     newrow = dt.NewRow();
-                    rows = this.dtSourceDocu.Select("CD_ACCT = '" + D.GetString(row["CD_ACCT"]) + "' AND NO_DOCU = '" + D.GetString(row["NO_DOCU"]) + "' AND BAN_NM_MNG1 = '" + D.GetString(row["BAN_NM_MNG1"]) + "'");
+                    rows = this.dtSourceDocu.Select("CD_ACCT = '" + D.GetString(row["CD_ACCT"]) + "' AND NO_DOCU = '" + D.GetString(row["NO_DOCU"]) + "' AND BAN_NM_MNG1 = '" + D.GetString(row["BAN_NM_MNG1"]).Replace("'", "''") + "'");
 
                     foreach (DataRow ro in rows)
                     {
@@ -259,8 +259,8 @@ namespace account
                         if (rows.Length > 1)
                         {
                             newrow["NM_NOTE"] = "부표전표";
-                            newrow["AM_DR"] = D.GetDecimal(this.dtSourceDocu.Compute("SUM(AM_DR)", "CD_ACCT = '" + row["CD_ACCT"].ToString() + "' AND NO_DOCU = '" + row["NO_DOCU"].ToString() + "' AND BAN_NM_MNG1 = '" + row["BAN_NM_MNG1"].ToString() + "'"));
-                            newrow["AM_CR"] = D.GetDecimal(this.dtSourceDocu.Compute("SUM(AM_CR)", "CD_ACCT = '" + row["CD_ACCT"].ToString() + "' AND NO_DOCU = '" + row["NO_DOCU"].ToString() + "' AND BAN_NM_MNG1 = '" + row["BAN_NM_MNG1"].ToString() + "'"));
+                            newrow["AM_DR"] = D.GetDecimal(this.dtSourceDocu.Compute("SUM(AM_DR)", "CD_ACCT = '" + row["CD_ACCT"].ToString() + "' AND NO_DOCU = '" + row["NO_DOCU"].ToString() + "' AND BAN_NM_MNG1 = '" + row["BAN_NM_MNG1"].ToString().Replace("'", "''") + "'"));
+                            newrow["AM_CR"] = D.GetDecimal(this.dtSourceDocu.Compute("SUM(AM_CR)", "CD_ACCT = '" + row["CD_ACCT"].ToString() + "' AND NO_DOCU = '" + row["NO_DOCU"].ToString() + "' AND BAN_NM_MNG1 = '" + row["BAN_NM_MNG1"].ToString().Replace("'", "''") + "'"));
                             break;
                         }
 

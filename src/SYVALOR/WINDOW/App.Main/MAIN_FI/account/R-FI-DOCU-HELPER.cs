@@ -73,7 +73,7 @@ namespace account
 			List<object> list = new List<object>();
 			foreach (DataRow dataRow in this.DtSourceDocu.Rows)
 			{
-				if (D.GetString(dataRow["NO_MODULE"]) == "EB" && !list.Contains(dataRow["NO_DOCU"]))
+				if (this.DtSourceDocu.Select("NO_DOCU = '" + D.GetString(dataRow["NO_DOCU"]) + "' AND NO_MODULE = 'EB'").Length > 0 && !list.Contains(dataRow["NO_DOCU"]))
 				{
 					list.Add(dataRow["NO_DOCU"]);
 				}

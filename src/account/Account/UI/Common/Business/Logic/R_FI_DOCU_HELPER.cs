@@ -247,7 +247,7 @@ namespace account
                         {
                             if (drc.ColumnName.Substring(0, 2) == "DR")
                             {
-                                _newRow[drc.ColumnName] = D.GetDecimal(dtSourceDocu.Compute("SUM(AM_DR)", "NO_DOCU ='" + dr1["NO_DOCU"] + "' AND CD_PARTNER ='" + dr1["CD_PARTNER"] + "' AND CD_ACCT ='" + drc.ColumnName.Substring(3, drc.ColumnName.Length - 3) + "'"));
+                                _newRow[drc.ColumnName] = D.GetDecimal(dtSourceDocu.Compute("SUM(AM_DR)", "NO_DOCU ='" + dr1["NO_DOCU"] + "' AND CD_PARTNER ='" + dr1["CD_PARTNER"] + "' AND CD_ACCT ='" + drc.ColumnName.Substring(3, drc.ColumnName.Length - 3) + "' AND YN_BAN ='Y'"));
                             }
                             else if (drc.ColumnName.Substring(0, 2) == "CR")
                             {
