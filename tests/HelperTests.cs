@@ -130,8 +130,8 @@ namespace account
             Line(둘째전표, 3)["CD_ACTYPE"] = "40";
             DataTable haatz = Helper().하츠4();
 
-            Assert.AreEqual("(주)한빛상사", haatz.Select("NO_DOCU = '" + 첫전표 + "'")[0]["계좌번호"]);
-            Assert.AreEqual("(주)바른유통", haatz.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["계좌번호"]);
+            Assert.AreEqual("(주)한빛상사", Rows(haatz, 첫전표)[0]["계좌번호"]);
+            Assert.AreEqual("(주)바른유통", Rows(haatz, 둘째전표)[0]["계좌번호"]);
         }
 
         [Test]
@@ -178,7 +178,7 @@ namespace account
             helper.DtSourceDocu.Select("NO_DOCU = '" + 둘째전표 + "' AND NO_DOLINE = 3")[0]["B23"] = "20261231";
             DataTable aerix = helper.에어릭스();
 
-            foreach (DataRow row in aerix.Select("NO_DOCU = '" + 둘째전표 + "'")) Assert.AreEqual("20261231", row["DR_B23"]);
+            foreach (DataRow row in Rows(aerix, 둘째전표)) Assert.AreEqual("20261231", row["DR_B23"]);
         }
 
         [Test]
@@ -187,8 +187,8 @@ namespace account
             string[] 전표번호 = Enumerable.Range(2, 99).Select(i => "FI20261201" + i.ToString("00000")).Concat(new[] { 첫전표, 둘째전표 }).ToArray();
             var helper = Helper("SSFU", 전표번호);
 
-            CollectionAssert.AreEqual(new[] { "20261203", "20261204" }, helper.DtFUTURES2.Select("NO_DOCU = '" + 둘째전표 + "'").Select(r => r["TRAN_DATE"]));
-            Assert.AreEqual("김승인", helper.DtFUTURES3.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["CST_NM2"]);
+            CollectionAssert.AreEqual(new[] { "20261203", "20261204" }, Rows(helper.DtFUTURES2, 둘째전표).Select(r => r["TRAN_DATE"]));
+            Assert.AreEqual("김승인", Rows(helper.DtFUTURES3, 둘째전표)[0]["CST_NM2"]);
         }
 
         [Test]
@@ -197,7 +197,7 @@ namespace account
             Line(둘째전표, 2)["CD_EVIDENCE"] = "1";
             Line(둘째전표, 2)["TP_EVIDENCE"] = "세금계산서";
 
-            Assert.AreEqual("영수증", Helper("CBS").DtGroup.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["TP_EVIDENCE"]);
+            Assert.AreEqual("영수증", Rows(Helper("CBS").DtGroup, 둘째전표)[0]["TP_EVIDENCE"]);
         }
 
         [Test]
@@ -209,7 +209,7 @@ namespace account
             foreach (DataRow row in docu.Rows) row["DOCU_NO_DOCU"] = row["NO_DOCU"];
             DataTable note = DBHelper.Data.Tables["UP_FI_DOCU_NOTE_PRINT"].Copy();
             note.TableName = "UP_FI_DOCU_NOTE_PRINT_ORANGE";
-            note.Select("NO_DOCU = '" + 첫전표 + "'")[0].Delete();
+            Rows(note, 첫전표)[0].Delete();
             DBHelper.Data.Tables.Add(docu);
             DBHelper.Data.Tables.Add(note);
             string 서버키 = Environment.GetEnvironmentVariable("P_FI_PRINT_SERVER_KEY");
@@ -305,8 +305,8 @@ namespace account
         {
             DataTable docu = Helper("SKTS").에스케이텔레시스();
 
-            Assert.AreEqual("1234567890", D.GetString(docu.Select("NO_DOCU = '" + 첫전표 + "'")[0]["TAX_NO_COMPANY"]));
-            Assert.AreEqual("", D.GetString(docu.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["TAX_NO_COMPANY"]));
+            Assert.AreEqual("1234567890", D.GetString(Rows(docu, 첫전표)[0]["TAX_NO_COMPANY"]));
+            Assert.AreEqual("", D.GetString(Rows(docu, 둘째전표)[0]["TAX_NO_COMPANY"]));
         }
 
         [Test]
@@ -315,8 +315,8 @@ namespace account
             Line(둘째전표, 2)["CD_RELATION"] = "30";
             DataTable labels = Helper().callerio_세금계산서용();
 
-            Assert.AreEqual(200000m, labels.Select("NO_DOCU = '" + 둘째전표 + "'")[0]["AM_TAX"]);
-            Assert.AreEqual(0m, D.GetDecimal(labels.Select("NO_DOCU = '" + 첫전표 + "'")[0]["AM_TAX"]));
+            Assert.AreEqual(200000m, Rows(labels, 둘째전표)[0]["AM_TAX"]);
+            Assert.AreEqual(0m, D.GetDecimal(Rows(labels, 첫전표)[0]["AM_TAX"]));
         }
 
         [Test]
